@@ -13,7 +13,7 @@ public static class ConverterUtility {
         return (value - originalFrom) / (originalTo - originalFrom) * (targetTo - targetFrom) + targetFrom;
     }
 
-    public static DateTime getDateTime(string input_date, string pattern = "yyyy-MM-dd HH:mm:ss")
+    public static DateTime getDateTime(this string input_date, string pattern = "yyyy-MM-dd HH:mm:ss")
     {
         // pattern = "yyyy-MM-dd HH:mm:ss" depend on format
         return DateTime.ParseExact(input_date, pattern, null);
@@ -25,7 +25,7 @@ public static class ConverterUtility {
 
     }
 
-    public static TimeSpan getTimeSpan(string input_time)
+    public static TimeSpan getTimeSpan(this string input_time)
     {
         // Needs at least three colon-separated parts, and extra parts are ignored. Hours may
         // exceed 23, e.g. "25:00:00" becomes 1 day 1 hour.
