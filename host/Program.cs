@@ -11,20 +11,22 @@ using System.Reflection;
 using System.Text.RegularExpressions;
 using UnityEngine;
 
-static class Program
+public static class Program
 {
 	static int Main(string[] args)
 	{
 		string server = null, content = null, data = "data";
+		bool log = false;
 		for (int i = 0; i < args.Length; i += 2)
 		{
 			string value = i + 1 < args.Length ? args[i + 1] : null;
-			if (args[i] == "--server" && value != null) server = value;
+			if (args[i] == "--log") { log = true; i--; }
+			else if (args[i] == "--server" && value != null) server = value;
 			else if (args[i] == "--content" && value != null) content = value;
 			else if (args[i] == "--data" && value != null) data = value;
 			else
 			{
-				Console.Error.WriteLine("usage: Host.exe [--server URL | --content DIR] [--data DIR]");
+				Console.Error.WriteLine("usage: Host.exe [--server URL | --content DIR] [--data DIR] [--log]");
 				return 2;
 			}
 		}
@@ -43,6 +45,8 @@ static class Program
 		Application.persistentDataPath = Path.GetFullPath(data);
 		Console.WriteLine("save files in " + Application.persistentDataPath);
 
+		// The game's Debug.Log lines only with --log.
+		if (!log) Debug.output = null;
 		Scenes.Register(server);
 		Engine.LoadFirstScene();
 		Engine.Step();
@@ -51,7 +55,7 @@ static class Program
 		string line;
 		while (!Engine.QuitRequested && (line = Console.ReadLine()) != null)
 		{
-			line = line.Trim();
+			line = Regex.Replace(line, @"(^|\s)#.*$", "").Trim();
 			if (line.Length == 0 || line.StartsWith("#")) continue;
 			if (Console.IsInputRedirected) Console.WriteLine("> " + line);
 			if (line == "quit") break;
@@ -63,7 +67,7 @@ static class Program
 		return 0;
 	}
 
-	static void run(string line)
+	public static void run(string line)
 	{
 		var m = Regex.Match(line, @"^(\S+)\s*(.*)$");
 		string cmd = m.Groups[1].Value, rest = m.Groups[2].Value;
@@ -79,6 +83,7 @@ static class Program
 			case "pause": Engine.Pause(true); break;
 			case "resume": Engine.Pause(false); Engine.Step(); break;
 			case "screen": screen(); return;
+			case "snap": snap(a[0], a[1]); break;
 			case "camera": WebCamTexture.sourceImagePath = a.Length > 0 ? a[0] : null; break;
 			case "wifi":
 				Application.internetReachability = a[0] == "on" ? NetworkReachability.ReachableViaLocalAreaNetwork
@@ -86,7 +91,7 @@ static class Program
 				break;
 			default:
 				Console.WriteLine("? commands: wait S, tap, click HANDLER [OBJECT], type PATH TEXT, drag OBJECT TARGET, "
-					+ "pause, resume, screen, camera FILE, wifi on|off, quit");
+					+ "pause, resume, screen, snap PATH FILE, camera FILE, wifi on|off, quit");
 				return;
 		}
 		Console.WriteLine(status());
@@ -101,6 +106,11 @@ static class Program
 		int dot = handler.LastIndexOf('.');
 		string cls = dot > 0 ? handler.Substring(0, dot) : null, name = handler.Substring(dot + 1);
 		GameObject obj = arg == null ? null : resolve(arg);
+		if (obj != null && (obj.GetComponents<UIButton>().Any(b => !b.enabled || !b.isEnabled) || obj.GetComponents<Collider>().Any(c => !c.enabled)))
+		{
+			Console.WriteLine("! " + arg + " does not take taps now");
+			return;
+		}
 		var comps = (obj != null ? obj.GetComponents<MonoBehaviour>() : new MonoBehaviour[0])
 			.Concat(live().SelectMany(g => g.GetComponents<MonoBehaviour>()));
 		foreach (var c in comps)
@@ -153,6 +163,16 @@ static class Program
 		obj.transform.localPosition = Vector3.zero;
 	}
 
+	/// <summary>Saves the picture a texture widget shows as a PNG file (e.g. a QR code for another phone's camera).</summary>
+	static void snap(string path, string file)
+	{
+		var go = resolve(path);
+		var tex = go == null ? null : go.GetComponents<UITexture>().Select(t => t.mainTexture).OfType<Texture2D>().FirstOrDefault();
+		if (tex == null) { Console.WriteLine("! no picture at " + path); return; }
+		File.WriteAllBytes(file, tex.EncodeToPNG());
+		Console.WriteLine("saved " + file);
+	}
+
 	// ---- what is on screen ----
 
 	static PageHandleMaster phm()
@@ -169,7 +189,7 @@ static class Program
 	}
 
 	/// <summary>One line: scene, page and any dialog that is up.</summary>
-	static string status()
+	public static string status()
 	{
 		var s = "[scene " + Engine.CurrentScene;
 		var p = phm();

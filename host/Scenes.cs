@@ -84,16 +84,16 @@ public static class Scenes
 		Add<MainPageUseItemShopShow>(flow);
 		Add<MainPageUseBuyCoinShow>(flow);
 		var gus = Add<MainPageUseGotDuckShow>(flow);
-		Add<MainPageUseIncubateShow>(flow);
+		var incs = Add<MainPageUseIncubateShow>(flow);
 		var atlas = Add<MainPageUseAtlasShow>(flow);
-		var gdds = Add<MainPageUseGrowingDuckDetailShow>(flow);
+		Add<MainPageUseGrowingDuckDetailShow>(flow);
 		Add<MainPageUseCentralProcess>(flow);
 		var afs = Add<MainPageUseAskFoodShow>(flow);
 		Add<MainPageUseAskUseItemShow>(flow);
 		var sells = Add<MainPageUseSellShow>(flow);
 		var adds = Add<MainPageUseAtlasDuckDetailShow>(flow);
 		var eggps = Add<MainPageUseEggPanelShow>(flow);
-		Add<MainPageUseIncubateSelectDuckShow>(flow);
+		var isds = Add<MainPageUseIncubateSelectDuckShow>(flow);
 		var ges = Add<MainPageUseGotEggShow>(flow);
 		var anims = Add<MainPageUseAnimShow>(flow);
 		Add<MainPageUseNoticePanelShow>(flow);
@@ -134,8 +134,14 @@ public static class Scenes
 		var record = Panel(m.OtherPanel, "Record");
 		record.GetComponent<UIButton>();
 		Find(record, "Label").GetComponent<UILabel>();
-		os.recordSeed = rs.recordSeed = ss.recordSeed = record;
+		os.recordSeed = rs.recordSeed = ss.recordSeed = incs.recordSeed = record;
 		Find(m.OtherPanel, "Scroll View/Grid").GetComponent<UIGrid>();
+		var duckRecord = Panel(m.IncubateSelectDuckPanel, "DuckRecord");
+		duckRecord.GetComponent<UIButton>();
+		foreach (var part in new[] { "Label", "DescLabel", "StatusLabel" }) Find(duckRecord, part).GetComponent<UILabel>();
+		Find(duckRecord, "Texture").GetComponent<UITexture>();
+		isds.recordSeed = duckRecord;
+		Find(m.IncubateSelectDuckPanel, "Scroll View/Grid").GetComponent<UIGrid>();
 		rows(m.SellRecordPanel, "Scroll View/Grid", "RecordSprite", 5, "Label", "Texture");
 		rows(m.BuyItemPanel, "Scroll View/Grid", "RecordSprite", 5, "Label", "DescLabel", "CostLabel", "Texture");
 		rows(m.PurchasePanel, "Scroll View/Grid", "RecordSprite", 4, "Label", "TargetLabel");
@@ -262,7 +268,7 @@ public static class Scenes
 	static void done()
 	{
 		CloneOnDrag.RemoveAll(g => g == null);
-		foreach (var go in roots) go.SetActive(true);
+		foreach (var go in roots) if (go != null) go.SetActive(true);
 		roots.Clear();
 	}
 

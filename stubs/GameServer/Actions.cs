@@ -86,7 +86,7 @@ public partial class GameServer
 		p.Key = hex(12);
 		p.TransferCode = code(8);
 		p.Name = name;
-		p.Created = p.LastLogin = now();
+		p.Created = p.LastLogin = nowText();
 		p.Money = START_MONEY;
 		Array.Copy(START_ITEMS, p.Items, 9);
 		store.Players.Add(p);
@@ -213,7 +213,7 @@ public partial class GameServer
 	string login(Player p)
 	{
 		List<string> awards = new List<string>();
-		string today = now().Substring(0, 10);
+		string today = nowText().Substring(0, 10);
 		if (!p.FirstLoginServed)
 		{
 			p.Money += FIRST_AWARD;
@@ -228,14 +228,14 @@ public partial class GameServer
 		// A breeding sender who left without incubate_reply still gets the egg.
 		foreach (EggRec e in p.Pending.Values)
 		{
-			e.Created = now();
+			e.Created = nowText();
 			p.Eggs.Add(e);
 		}
 		p.Pending.Clear();
 		// The tutorial runs on the first farm visit only: its reply says "not passed".
 		string passed = b(p.FirstLoginServed);
 		p.FirstLoginServed = true;
-		p.LastLogin = now();
+		p.LastLogin = nowText();
 		StringBuilder sb = new StringBuilder("[data]");
 		sb.Append(sys()).Append(basic(p, p.Money, passed)).Append(foods()).Append(pools());
 		sb.Append(ducks(p)).Append(eggs(p)).Append(srs(p)).Append(rank(p)).Append(announcement());
@@ -277,7 +277,7 @@ public partial class GameServer
 		int before = p.Money;
 		p.Money += price;
 		p.Ducks.Remove(d);
-		p.Sales.Add(new Sale { Product = st != null ? st.ProductUuid : "dk_uuid_" + skin, Time = now(), Weight = weight, Price = price });
+		p.Sales.Add(new Sale { Product = st != null ? st.ProductUuid : "dk_uuid_" + skin, Time = nowText(), Weight = weight, Price = price });
 		// The client saves its tmp with the pre-sale money, then adds the price without saving.
 		sync = before;
 		return "[data]" + basic(p, before, b(p.FirstLoginServed)) + ducks(p) + srs(p) + "[sell]" + uuid + ";" + price + "[/sell][/data]";
@@ -315,7 +315,7 @@ public partial class GameServer
 		EggRec e;
 		if (!p.Pending.TryGetValue(ownUuid, out e)) { return "[data][spawn]fail[/spawn][/data]"; }
 		p.Pending.Remove(ownUuid);
-		e.Created = now();
+		e.Created = nowText();
 		p.Eggs.Add(e);
 		string spawn = string.Join(";", new string[] { e.Tex, e.Uuid, e.Rarity.ToString(), e.Created, e.ParentA, e.ParentB, b(e.Sun), b(e.Cloth), e.Partner, e.Nest, e.Alpha.ToString() });
 		return "[data]" + ducks(p) + eggs(p) + "[spawn]" + spawn + "[/spawn][/data]";
@@ -328,7 +328,7 @@ public partial class GameServer
 		EggRec e = p.Eggs.Find(x => x.Uuid == eggUuid);
 		if (e == null) { return refuse("alert", "找不到這隻鴨蛋"); }
 		DateTime created;
-		if (parseDate(e.Created, out created) && DateTime.Now < created.AddMinutes(EGG_MINUTES).AddSeconds(-2))
+		if (parseDate(e.Created, out created) && now() < created.AddMinutes(EGG_MINUTES).AddSeconds(-2))
 		{
 			return refuse("alert", "鴨蛋仲未孵化，請耐心等候");
 		}
@@ -369,7 +369,7 @@ public partial class GameServer
 		if (t == null || !parseDate(d.Created, out created)) { return true; }
 		double s = t.GrowTime.TotalSeconds;
 		if (d.AntiGrown) { s *= 2; } else if (d.Hormone) { s /= 2; }
-		return DateTime.Now >= created.AddSeconds(s);
+		return now() >= created.AddSeconds(s);
 	}
 
 	/// <summary>
@@ -425,7 +425,7 @@ public partial class GameServer
 		DuckRec d = new DuckRec();
 		d.Uuid = newUuid("ud_");
 		d.DuckId = t.Id;
-		d.Created = now();
+		d.Created = nowText();
 		// About 3 in 10 ducks are picky: they eat only their habit foods.
 		if (rng.Next(10) < 3)
 		{
@@ -449,7 +449,7 @@ public partial class GameServer
 		e.Uuid = newUuid("ue_");
 		e.Rarity = r;
 		e.Tex = r.ToString("00000");
-		e.Created = now();
+		e.Created = nowText();
 		e.ParentA = own.DuckId;
 		e.ParentB = partner.DuckId;
 		e.Partner = partnerName;
@@ -458,9 +458,9 @@ public partial class GameServer
 
 	// ---- reply tags ----
 
-	static string sys()
+	string sys()
 	{
-		return "[sys]" + string.Join(";", new string[] { now(), FEED_GAP.ToString(), HOLD_MIN.ToString(), HOLD_MAX.ToString(),
+		return "[sys]" + string.Join(";", new string[] { nowText(), FEED_GAP.ToString(), HOLD_MIN.ToString(), HOLD_MAX.ToString(),
 			SHIT_GAP.ToString(), SHIT_MAX.ToString(), EGG_MINUTES.ToString(), WEIGHT_MULT.ToString(), WEIGHT_PROBLEM.ToString(),
 			WEIGHT_NORMAL.ToString(), OLD_TIME, FACTOR_A, FACTOR_B, PRICE_OLD.ToString(), PRICE_PROBLEM.ToString() }) + "[/sys]";
 	}
@@ -553,9 +553,14 @@ public partial class GameServer
 
 	// ---- helpers ----
 
-	static string now()
+	DateTime now()
 	{
-		return DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
+		return DateTime.Now + ClockOffset;
+	}
+
+	string nowText()
+	{
+		return now().ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
 	}
 
 	static bool parseDate(string s, out DateTime d)

@@ -21,6 +21,8 @@ public partial class GameServer
 	Random rng = new Random();
 
 	public string BaseUrl { get; private set; }
+	/// <summary>How far the server's clock runs ahead of this machine's; tests move it to let time pass.</summary>
+	public TimeSpan ClockOffset;
 
 	/// <summary>
 	/// Starts serving at once on a background thread. Port 0 picks a free port. With a stateFile the

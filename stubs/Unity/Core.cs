@@ -123,6 +123,7 @@ namespace UnityEngine
 		public override string name { get { return m_gameObject.name; } set { m_gameObject.name = value; } }
 		public T GetComponent<T>() { return m_gameObject.GetComponent<T>(); }
 		public Component GetComponent(Type t) { return m_gameObject.GetComponent(t); }
+		public T[] GetComponents<T>() { return m_gameObject.GetComponents<T>(); }
 	}
 
 	public class Behaviour : Component
@@ -624,7 +625,10 @@ namespace UnityEngine
 					if (!engineField && !f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
 					if (typeof(Delegate).IsAssignableFrom(f.FieldType) && !engineField) continue;
 					if (typeof(Coroutine).IsAssignableFrom(f.FieldType) || typeof(IEnumerator).IsAssignableFrom(f.FieldType)) continue;
-					f.SetValue(dst, remap(f.GetValue(src), map));
+					object v = f.GetValue(src);
+					// An engine part's own runtime object (a skeleton, an animation state) is made anew with the copy.
+					if (engineField && v != null && !(v is Object) && !(v is EventDelegate) && v.GetType().Assembly == typeof(Engine).Assembly) continue;
+					f.SetValue(dst, remap(v, map));
 				}
 			}
 		}

@@ -240,10 +240,8 @@ public class TweenAlpha : UITweener
 	protected override void onSample(float f)
 	{
 		float v = Mathf.Lerp(from, to, f);
-		var w = gameObject.GetComponent<UIWidget>();
-		if (w != null) w.alpha = v;
-		var p = gameObject.GetComponent<UIPanel>();
-		if (p != null) p.alpha = v;
+		foreach (var w in gameObject.GetComponents<UIWidget>()) w.alpha = v;
+		foreach (var p in gameObject.GetComponents<UIPanel>()) p.alpha = v;
 	}
 }
 
@@ -270,8 +268,7 @@ public class TweenColor : UITweener
 	public Color from = Color.white, to = Color.white;
 	protected override void onSample(float f)
 	{
-		var w = gameObject.GetComponent<UIWidget>();
-		if (w != null) w.color = new Color(Mathf.Lerp(from.r, to.r, f), Mathf.Lerp(from.g, to.g, f), Mathf.Lerp(from.b, to.b, f), Mathf.Lerp(from.a, to.a, f));
+		foreach (var w in gameObject.GetComponents<UIWidget>()) w.color = new Color(Mathf.Lerp(from.r, to.r, f), Mathf.Lerp(from.g, to.g, f), Mathf.Lerp(from.b, to.b, f), Mathf.Lerp(from.a, to.a, f));
 	}
 }
 

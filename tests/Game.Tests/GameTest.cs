@@ -1,0 +1,110 @@
+// Runs the game as the host program joins it: the server stand-in on a free loopback port, the host's
+// scene builders, and the host's typed commands. The engine is one per process, so tests run one by one.
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public abstract class GameTest : IDisposable
+{
+	public static readonly string Root = findRoot();
+	protected readonly GameServer server;
+	protected string data;
+	readonly TextWriter console = Console.Out;
+	StringWriter output = new StringWriter();
+
+	protected GameTest()
+	{
+		server = GameServer.Start(0, Path.Combine(Root, "content"));
+		data = newDataDir();
+		Console.SetOut(output);
+		Start();
+	}
+
+	/// <summary>A new run of the app on the same phone (save folder): statics start over, as in a new process.</summary>
+	protected void Start()
+	{
+		Engine.Reset();
+		Debug.output = null;
+		Master.URL = Master.SERVURL = Master.DLCURL = Master.DLC_VERSION = null;
+		Master.sfm = null;
+		Master.QrCodeUsed = true;
+		DataMaster.ID = DataMaster.KEY = null;
+		DataMaster.LoginServerDataFromLoginPage = null;
+		Application.persistentDataPath = data;
+		Scenes.Register(server.BaseUrl);
+		Engine.LoadFirstScene();
+		Engine.Step();
+	}
+
+	protected static string newDataDir()
+	{
+		string d = Path.Combine(Path.GetTempPath(), "duck-test-" + Guid.NewGuid().ToString("N"));
+		Directory.CreateDirectory(d);
+		return d;
+	}
+
+	/// <summary>Runs host commands; returns what the host printed for them.</summary>
+	protected string Do(params string[] lines)
+	{
+		output.GetStringBuilder().Clear();
+		foreach (var l in lines) Program.run(l);
+		return output.ToString();
+	}
+
+	protected string Screen() { return Do("screen"); }
+	protected PageHandleMaster Phm { get { var go = GameObject.Find("PageHandleMaster"); return go == null ? null : go.GetComponent<PageHandleMaster>(); } }
+	protected static T Flow<T>() where T : Component { return GameObject.Find("GameFlowControl").GetComponent<T>(); }
+	protected static string Label(string path) { return GameObject.Find(path).GetComponent<UILabel>().text; }
+
+	/// <summary>Runs frames until the condition holds, at most the given game seconds.</summary>
+	protected static void RunUntil(Func<bool> done, float seconds = 30)
+	{
+		for (float t = 0; t < seconds && !done(); t += Engine.FrameStep) Engine.Step();
+		Assert.True(done(), "condition not reached in " + seconds + " game seconds");
+	}
+
+	/// <summary>From the start: skip the logo, let the login scene check the server and the content.</summary>
+	protected void ToLoginScene()
+	{
+		Do("wait 0.5", "tap");
+		RunUntil(() => Engine.CurrentScene == 1 && (Phm.pageState == 5 || Phm.pageState == 1 || Phm.showErrorPanel || Phm.showAlertPanel), 60);
+	}
+
+	/// <summary>A new player: terms, register with a name, then the farm.</summary>
+	protected void RegisterToFarm(string name = "Bob")
+	{
+		ToLoginScene();
+		Do("click AcceptButtonOnClick", "type InputPanel/Input/Label " + name, "click InputPanelButtonConfirmClick", "click OnClickAlert");
+		RunUntil(() => Engine.CurrentScene == 2 && Phm.pageState == 1);
+	}
+
+	/// <summary>Walks the open tutorial to its end with the next buttons.</summary>
+	protected void FinishTutorial()
+	{
+		var tut = Flow<MainPageUseTutorialShow>();
+		for (int i = 0; i < 400 && tut.targetPanel.activeSelf; i++)
+		{
+			Do("click TutorialPanelNextFrontBtnClick", "click TutorialPanelNextBgBtnClick", "wait 0.3");
+		}
+		Assert.False(tut.targetPanel.activeSelf);
+	}
+
+	static string findRoot()
+	{
+		var d = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
+		while (d != null && !(Directory.Exists(Path.Combine(d.FullName, "content")) && Directory.Exists(Path.Combine(d.FullName, "src")))) d = d.Parent;
+		return d.FullName;
+	}
+
+	public virtual void Dispose()
+	{
+		Console.SetOut(console);
+		Engine.Reset();
+		server.Stop();
+		try { Directory.Delete(data, true); } catch (IOException) { }
+	}
+}
