@@ -138,7 +138,7 @@ public class MainPageUseDuckAI : MonoBehaviour
 					// left gives progress (1 - 6/18) * 100, about 67, so the middle scale of 0.9
 					// applies.
 					double nowTimeDelta = ConverterUtility.RoundUp (DateTime.Now.Add (DataMaster.SYS_TIME_DIFF).Subtract (gfc.mpucp.suppose_grow_time [DuckNum]).TotalHours, 2) * -1;
-					double expectTargetDelta = DataMaster.DuckBasicDetail.getBasicDataList (DuckNum).getDuckExpectGrowTimeInTimeSpan().TotalHours;
+					double expectTargetDelta = gfc.class_duck.getDuckList (DuckNum).getBasic ().getDuckExpectGrowTimeInTimeSpan().TotalHours;
 					double progress = (1.0f - nowTimeDelta/expectTargetDelta) * 100;
 
 					if (progress < 33.0f) {

@@ -103,8 +103,11 @@ public abstract class GameTest : IDisposable
 	public virtual void Dispose()
 	{
 		Console.SetOut(console);
+		// A script that threw is a fault even when the job looked done (Unity logs it and goes on).
+		var errors = Engine.Errors.ToArray();
 		Engine.Reset();
 		server.Stop();
 		try { Directory.Delete(data, true); } catch (IOException) { }
+		Assert.Empty(errors);
 	}
 }
