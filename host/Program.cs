@@ -125,6 +125,7 @@ public static class Program
 				return;
 			}
 			var args = ps.Select(p => p.ParameterType == typeof(GameObject) ? obj
+				: p.ParameterType == typeof(Transform) && obj != null ? obj.transform
 				: arg != null && obj == null ? Convert.ChangeType(arg, p.ParameterType, CultureInfo.InvariantCulture)
 				: p.HasDefaultValue ? p.DefaultValue
 				: p.ParameterType.IsValueType ? Activator.CreateInstance(p.ParameterType) : null).ToArray();
@@ -161,6 +162,18 @@ public static class Program
 		}
 		obj.transform.SetParent(target.transform);
 		obj.transform.localPosition = Vector3.zero;
+		// The dragged object's drag events: NGUI's OnDrag as it moves, then the release the scene wires (a duck's OffDrag).
+		send(obj, "OnDrag");
+		send(obj, "OffDrag");
+	}
+
+	static void send(GameObject go, string method)
+	{
+		foreach (var c in go.GetComponents<MonoBehaviour>())
+		{
+			var mi = c.GetType().GetMethod(method, BindingFlags.Public | BindingFlags.Instance, null, Type.EmptyTypes, null);
+			if (mi != null && c.enabled) mi.Invoke(c, null);
+		}
 	}
 
 	/// <summary>Saves the picture a texture widget shows as a PNG file (e.g. a QR code for another phone's camera).</summary>

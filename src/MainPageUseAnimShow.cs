@@ -62,6 +62,7 @@ public class MainPageUseAnimShow : MonoBehaviour {
         // sellMoney is parsed as an int here, so a non-numeric value throws after the page switch
         // has already happened.
         DataMaster.PlayerData.changeMoney(int.Parse(gfc.mpusells.sellMoney));
+        gfc.mpubds.BasicPanel();
     }
 
     public void PlayUFO()

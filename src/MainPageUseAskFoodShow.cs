@@ -111,6 +111,8 @@ public class MainPageUseAskFoodShow : MonoBehaviour {
                                 + Rnd;
                             tmpDuckGameObject.GetComponent<MainPageUseDuckAI>().PlayDuckSay(whatdoestheduckitem);
                             tmpDuckGameObject.GetComponent<MainPageUseDuckAI>().Talk(LanguageSetting.getString(whatdoestheduckitem));
+                            gfc.mpubds.updateAfterFeed();
+                            gfc.SaveTmpData();
                         }
                     }
                     else

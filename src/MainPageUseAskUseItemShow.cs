@@ -72,8 +72,8 @@ public class MainPageUseAskUseItemShow : MonoBehaviour {
                 // in use.
                 if (gfc.class_duck.getDuckList(RequestingDuckIndex).getBoolUsedItemHormone())
                 {
-                    tmpDuckGameObject.GetComponent<MainPageUseDuckAI>().PlayDuckSay("main_page_ask_use_item_panel_check_duplicate_true_Antigrown_NoHormone");
-                    tmpDuckGameObject.GetComponent<MainPageUseDuckAI>().Talk(LanguageSetting.getString("main_page_ask_use_item_panel_check_duplicate_true_Antigrown_NoHormone"));
+                    tmpDuckGameObject.GetComponent<MainPageUseDuckAI>().PlayDuckSay("main_page_ask_use_item_panel_check_duplicate_true_Hormone_NoAntigrown");
+                    tmpDuckGameObject.GetComponent<MainPageUseDuckAI>().Talk(LanguageSetting.getString("main_page_ask_use_item_panel_check_duplicate_true_Hormone_NoAntigrown"));
                     isPass = true;
                 }
                 break;
@@ -87,8 +87,8 @@ public class MainPageUseAskUseItemShow : MonoBehaviour {
                 }
                 if (gfc.class_duck.getDuckList(RequestingDuckIndex).getBoolUsedItemAntiGrown())
                 {
-                    tmpDuckGameObject.GetComponent<MainPageUseDuckAI>().PlayDuckSay("main_page_ask_use_item_panel_check_duplicate_true_Hormone_NoAntigrown");
-                    tmpDuckGameObject.GetComponent<MainPageUseDuckAI>().Talk(LanguageSetting.getString("main_page_ask_use_item_panel_check_duplicate_true_Hormone_NoAntigrown"));
+                    tmpDuckGameObject.GetComponent<MainPageUseDuckAI>().PlayDuckSay("main_page_ask_use_item_panel_check_duplicate_true_Antigrown_NoHormone");
+                    tmpDuckGameObject.GetComponent<MainPageUseDuckAI>().Talk(LanguageSetting.getString("main_page_ask_use_item_panel_check_duplicate_true_Antigrown_NoHormone"));
                     isPass = true;
                 }
                 break;

@@ -88,7 +88,7 @@ public abstract class GameTest : IDisposable
 		var tut = Flow<MainPageUseTutorialShow>();
 		for (int i = 0; i < 400 && tut.targetPanel.activeSelf; i++)
 		{
-			Do("click TutorialPanelNextFrontBtnClick", "click TutorialPanelNextBgBtnClick", "wait 0.3");
+			Do("click TutorialPanelNextFrontBtnClick", "click TutorialPanelNextBgBtnClick", "wait 1");
 		}
 		Assert.False(tut.targetPanel.activeSelf);
 	}
