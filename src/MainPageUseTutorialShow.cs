@@ -303,8 +303,8 @@ public class MainPageUseTutorialShow : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Records which guide was completed. Set 2 sets only a local flag and writes nothing to player
-	/// data.
+	/// Records which guide was completed and saves it. Set 2 sets only a local flag and writes
+	/// nothing to player data.
 	/// </summary>
 	void TurnOffTutor(){
 		if (tutorial_set == 0) {
@@ -318,6 +318,7 @@ public class MainPageUseTutorialShow : MonoBehaviour {
 		}else if (tutorial_set == 4) {
 			DataMaster.PlayerData.addTutorialEgg();
 		}
+		gfc.SaveTmpData();
 		// Resetting to -1 makes the next init rebuild the lists, even for the same set.
 		tutorial_set = -1;
 		targetPanel.SetActive (false);

@@ -225,13 +225,6 @@ public partial class GameServer
 			awards.Add("每日登入獎勵 $" + DAILY_AWARD);
 		}
 		p.LastAwardDay = today;
-		// A breeding sender who left without incubate_reply still gets the egg.
-		foreach (EggRec e in p.Pending.Values)
-		{
-			e.Created = nowText();
-			p.Eggs.Add(e);
-		}
-		p.Pending.Clear();
 		// The tutorial runs on the first farm visit only: its reply says "not passed".
 		string passed = b(p.FirstLoginServed);
 		p.FirstLoginServed = true;
@@ -284,7 +277,8 @@ public partial class GameServer
 	}
 
 	// incubate_create;…;<own duck>;<sender's ID>;<sender's duck>, sent by the receiver (scanner).
-	// Both players get an egg; the sender's waits until the sender's incubate_reply.
+	// Both players get an egg; the sender's waits until the sender's incubate_reply, which also
+	// marks the sender's duck as having laid.
 	string incubateCreate(Player p, string ownUuid, string otherId, string otherUuid)
 	{
 		otherId = otherId.Trim();
@@ -295,7 +289,7 @@ public partial class GameServer
 		Player o = store.byId(otherId);
 		DuckRec theirs = o == null ? null : o.Ducks.Find(x => x.Uuid == otherUuid);
 		if (theirs == null) { return refuse("alert", "輸入資料錯誤"); }
-		string why = breedProblem(mine, "您的鴨") ?? breedProblem(theirs, "對方的鴨");
+		string why = breedProblem(mine, "您的鴨") ?? (o.Pending.ContainsKey(theirs.Uuid) ? "對方的鴨已經生過蛋，一生只可以生一次蛋" : breedProblem(theirs, "對方的鴨"));
 		if (why != null) { return refuse("alert", why); }
 		if (freeSlots(p) <= 0) { return refuse("alert", "您已經沒有位置了"); }
 		if (freeSlots(o) <= 0) { return refuse("alert", "對方已經沒有位置了"); }
@@ -303,7 +297,6 @@ public partial class GameServer
 		p.Eggs.Add(mineEgg);
 		o.Pending[theirs.Uuid] = newEgg(theirs, mine, p.Name);
 		mine.Laid = true;
-		theirs.Laid = true;
 		return "[data]" + ducks(p) + eggs(p) + "[newegg]" + mineEgg.record() + "[/newegg][/data]";
 	}
 
@@ -315,6 +308,8 @@ public partial class GameServer
 		EggRec e;
 		if (!p.Pending.TryGetValue(ownUuid, out e)) { return "[data][spawn]fail[/spawn][/data]"; }
 		p.Pending.Remove(ownUuid);
+		DuckRec mine = p.Ducks.Find(x => x.Uuid == ownUuid);
+		if (mine != null) { mine.Laid = true; }
 		e.Created = nowText();
 		p.Eggs.Add(e);
 		string spawn = string.Join(";", new string[] { e.Tex, e.Uuid, e.Rarity.ToString(), e.Created, e.ParentA, e.ParentB, b(e.Sun), b(e.Cloth), e.Partner, e.Nest, e.Alpha.ToString() });

@@ -61,12 +61,16 @@ public class BreedingTests : FarmPlayerTest
 		Assert.True(eggOnBoard());
 	}
 
-	/// <summary>The sender's pending egg comes with its next login.</summary>
-	void SenderGetsEggWith(string partner)
+	/// <summary>The sender back on its code page with the same duck closes it: incubate_reply spawns its egg.</summary>
+	void SenderGetsEggWith(string partner, bool qrCode)
 	{
-		ToFarm();
+		ToRoleMenu(qrCode);
+		Do("click OtherIncubatePanelRecordBtnClick Record_0", "click QrCodeGenPanelCloseBtnClick", "click OnClickConfirmYes", "wait 1.1");
+		Assert.Equal(1, Phm.pageState);
+		Assert.True(Farm.GotEggPanel.activeSelf);
+		Assert.Equal("與" + partner + "生下的", Text(Farm.GotEggPanel, "CurPageLabel"));
+		Do("click GoEggPanelBackBtnClick", "wait 0.3");
 		Assert.True(eggOnBoard());
-		Assert.Equal(partner, Farm.class_egg.getEggList(0).getParentPlayer());
 	}
 
 	bool eggOnBoard()
@@ -99,7 +103,7 @@ public class BreedingTests : FarmPlayerTest
 		ReceiverGetsEggWith("Amy");
 
 		data = amy;
-		SenderGetsEggWith("Ben");
+		SenderGetsEggWith("Ben", true);
 		// A duck lays once.
 		WalkTutorial();
 		OpenDuckList();
@@ -145,7 +149,7 @@ public class BreedingTests : FarmPlayerTest
 		ReceiverGetsEggWith("Amy");
 
 		data = amy;
-		SenderGetsEggWith("Ben");
+		SenderGetsEggWith("Ben", false);
 	}
 
 	[Fact]
