@@ -51,7 +51,8 @@ public class MainPageUseAtlasShow : MonoBehaviour {
         targetPanel.transform.Find("QuanLabel").GetComponent<UILabel>().text = LanguageSetting.getString("main_page_atlas_panel_collecting_process_text") + CalculateTotalAtlasCollected() + "/" + DataMaster.DuckBasicDetail.getBasicDataListLength();
         targetPanel.transform.Find("TitleLabel").GetComponent<UILabel>().text = LanguageSetting.getString("main_page_atlas_panel_title_text");
         gfc.phm.showPanel(false, false, false, false, string.Empty);
-        gfc.phm.gotoPage(7,true);
+        // A page turn keeps the page the atlas was opened from, where its back button leads.
+        gfc.phm.gotoPage(7, !gfc.phm.checkIsTargetPage(7));
     }
 
     private void applyDataToRecord(int CurrPageRecordStartWith,int i)

@@ -48,8 +48,11 @@ public class MainPageUseButtonAction : MonoBehaviour {
 	public void OtherPanelRecordBackBtnClick() {
 		if (gfc.phm.checkNoSituation()) {
 				// Back returns to the stored previous page, and only from the two detail pages.
-				if (gfc.phm.checkIsTargetPage (PageState.PAGE_OTHER_RECORDDETAIL) || gfc.phm.checkIsTargetPage (PageState.PAGE_OTHER_STOCKDETAIL)) {
+				if (gfc.phm.checkIsTargetPage (PageState.PAGE_OTHER_RECORDDETAIL)) {
 					gfc.phm.gotoPage (gfc.phm.prePageState,true);
+				} else if (gfc.phm.checkIsTargetPage (PageState.PAGE_OTHER_STOCKDETAIL)) {
+					// The duck list's rows went when it was left, so it is built again.
+					gfc.mpuisds.updatePanel ();
 				}
 		}
 	}

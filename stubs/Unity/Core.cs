@@ -245,6 +245,7 @@ namespace UnityEngine
 		static readonly List<Object> destroyQueue = new List<Object>();
 		static List<Behaviour> pendingAwake;
 		static int pendingScene = -1;
+		static bool inFrame;
 		static readonly Dictionary<Type, Dictionary<string, MethodInfo>> methodCache = new Dictionary<Type, Dictionary<string, MethodInfo>>();
 
 		public static int CurrentScene { get; private set; } = -1;
@@ -288,6 +289,7 @@ namespace UnityEngine
 		{
 			Time.frameCount++;
 			Time.time += FrameStep;
+			inFrame = true;
 			Input.beginFrame();
 			var list = liveBehaviours();
 			foreach (var b in list)
@@ -299,6 +301,7 @@ namespace UnityEngine
 			foreach (var o in destroyQueue.ToList()) DestroyNow(o);
 			destroyQueue.Clear();
 			if (pendingScene >= 0) { int n = pendingScene; pendingScene = -1; loadScene(n); }
+			inFrame = false;
 		}
 
 		public static void Run(float seconds)
@@ -488,7 +491,8 @@ namespace UnityEngine
 					if (cur is IEnumerator nested) { c.stack.Push(nested); continue; }
 					if (cur is Coroutine other && other.done) continue;
 					c.waitingOn = cur;
-					c.yieldFrame = Time.frameCount;
+					// Host input between frames counts as the next frame's input, as Unity reads input inside a frame.
+					c.yieldFrame = Time.frameCount + (inFrame ? 0 : 1);
 					if (cur is WaitForSeconds w) c.resumeTime = Time.time + w.seconds;
 					return;
 				}

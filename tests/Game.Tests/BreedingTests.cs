@@ -33,7 +33,7 @@ public class BreedingTests : FarmPlayerTest
 	/// <summary>From the start of the app to the role menu with duck 0.</summary>
 	void ToRoleMenu(bool qrCode)
 	{
-		ToFarm(qrCode);
+		Reopen(qrCode);
 		WalkTutorial();
 		OpenDuckList();
 		WalkTutorial();
@@ -157,7 +157,7 @@ public class BreedingTests : FarmPlayerTest
 	{
 		// Left the first tutorial before its duck was bought.
 		RegisterToFarm();
-		ToFarm();
+		Reopen();
 		OpenDuckList();
 		Assert.Equal("您的鴨場一隻鴨都沒有喔!", AlertText());
 		Do("click OnClickAlert");
@@ -172,7 +172,7 @@ public class BreedingTests : FarmPlayerTest
 
 		// A day later: grown, never fed, droppings all around.
 		server.ClockOffset = TimeSpan.FromDays(1);
-		ToFarm();
+		Reopen();
 		WalkTutorial();
 		OpenDuckList();
 		Assert.Equal("無能為力", status(0));

@@ -22,26 +22,6 @@ public abstract class FarmPlayerTest : GameTest
 		return d;
 	}
 
-	/// <summary>The app starts again on the phone in `data` (a returning player goes straight to the farm).</summary>
-	protected void ToFarm(bool qrCode = true)
-	{
-		Start();
-		Master.QrCodeUsed = qrCode;
-		Do("wait 0.5", "tap");
-		RunUntil(() => Engine.CurrentScene == 2 && Phm != null && Phm.pageState == 1, 60);
-		Do("wait 0.5");
-	}
-
-	/// <summary>Taps through the open tutorial.</summary>
-	protected void WalkTutorial()
-	{
-		for (int i = 0; i < 100 && Tutorial.targetPanel.activeSelf; i++)
-		{
-			Do("click TutorialPanelNextFrontBtnClick", "click TutorialPanelNextBgBtnClick", "wait 0.3");
-		}
-		Assert.False(Tutorial.targetPanel.activeSelf);
-	}
-
 	/// <summary>Shop, buy a duckling from the C pool, close the popup, back to the farm.</summary>
 	protected void DrawDuck()
 	{
@@ -51,21 +31,11 @@ public abstract class FarmPlayerTest : GameTest
 		Assert.Equal(before + 1, Farm.class_duck.getDuckListLength());
 	}
 
-	/// <summary>Feeds duck 0 a food it eats (a picky duck its habit food); returns the food's index.</summary>
-	protected int FeedFirstDuck()
-	{
-		Duck duck = Farm.class_duck.getDuckList(0);
-		int food = duck.getBoolHabitA() || duck.getBoolHabitB() ? int.Parse(duck.getBasic().getDuckHabitFoodA()) - 1 : 0;
-		Do("drag Food_" + food + " Duck_0/grid", "wait 1", "click DuckAskFeedConfirmBtnClick", "wait 0.5");
-		Assert.Equal(1, duck.getCurrFeedCount());
-		return food;
-	}
-
 	/// <summary>A new player who left the first tutorial early, bought one duckling and fed it; returns the ID.</summary>
 	protected string NewPlayerWithFedDuckling(string name)
 	{
 		RegisterToFarm(name);
-		ToFarm();
+		Reopen();
 		DrawDuck();
 		FeedFirstDuck();
 		return DataMaster.ID;
@@ -75,12 +45,6 @@ public abstract class FarmPlayerTest : GameTest
 	{
 		Assert.True(Phm.showAlertPanel, "no alert");
 		return Text(Phm.AlertPanel, "Button/Label");
-	}
-
-	/// <summary>A label's text without its NGUI colour codes.</summary>
-	protected static string Text(GameObject panel, string path)
-	{
-		return Regex.Replace(panel.transform.Find(path).GetComponent<UILabel>().text, @"\[[0-9a-fA-F]{6}\]|\[-\]", "");
 	}
 
 	public override void Dispose()
@@ -100,7 +64,7 @@ public class DetailTutorialTests : FarmPlayerTest
 	public void TappingADuckShowsItsAgeWeightEggHabitAndHungerAndBackClosesIt()
 	{
 		RegisterToFarm();
-		ToFarm();
+		Reopen();
 		DrawDuck();
 		Duck duck = Farm.class_duck.getDuckList(0);
 		GameObject panel = Farm.DuckDataPanel;
@@ -144,13 +108,13 @@ public class DetailTutorialTests : FarmPlayerTest
 		Do("click TutorialPanelNextFrontBtnClick", "wait 0.3");
 		Assert.Equal(8, Tutorial.count);
 
-		FinishTutorial();
+		WalkTutorial();
 		Assert.True(DataMaster.PlayerData.getBoolPassedTutorial());
 		Assert.Equal(1, Farm.class_duck.getDuckListLength());
 		Assert.Equal(5000, DataMaster.PlayerData.getMoney());
 		Assert.False(Farm.DuckDataPanel.activeSelf);
 
-		ToFarm();
+		Reopen();
 		Assert.False(Tutorial.targetPanel.activeSelf);
 	}
 
@@ -158,13 +122,13 @@ public class DetailTutorialTests : FarmPlayerTest
 	public void TheDroppingsTutorialShowsWhileDroppingsLieAroundUntilItWasSeenThreeTimes()
 	{
 		RegisterToFarm();
-		ToFarm();
+		Reopen();
 		DrawDuck();
 		for (int seen = 0; seen <= 3; seen++)
 		{
 			// A dropping every 2 hours per duck.
 			server.ClockOffset += new TimeSpan(2, 10, 0);
-			ToFarm();
+			Reopen();
 			Assert.True(Farm.class_shit.getRecordListLength() > 0);
 			Assert.Equal(seen < 3, Tutorial.targetPanel.activeSelf);
 			if (seen < 3)

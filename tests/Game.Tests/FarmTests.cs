@@ -13,28 +13,6 @@ public abstract class FarmTest : GameTest
 {
 	protected MainPageUseMainFlow M { get { return Flow<MainPageUseMainFlow>(); } }
 
-	/// <summary>A new player on the farm with the duck of the first tutorial's draw. The tutorial is
-	/// read at a player's pace: its got-duck pop-up takes taps only once it has opened.</summary>
-	protected void NewFarm()
-	{
-		RegisterToFarm();
-		var tut = Flow<MainPageUseTutorialShow>();
-		for (int i = 0; i < 400 && tut.targetPanel.activeSelf; i++)
-		{
-			Do("click TutorialPanelNextFrontBtnClick", "click TutorialPanelNextBgBtnClick", "wait 0.3");
-			if (M.GotDuckPanel.activeSelf) Do("wait 1");
-		}
-		Assert.Equal(1, M.class_duck.getDuckListLength());
-	}
-
-	/// <summary>The app is started again on the same phone: logo, login, farm.</summary>
-	protected void Reopen()
-	{
-		Start();
-		Do("wait 0.5", "tap");
-		WaitForFarm();
-	}
-
 	protected void WaitForFarm()
 	{
 		RunUntil(() => Engine.CurrentScene == 2 && Phm.pageState == 1 && !Phm.showLoadPanel, 60);
@@ -288,7 +266,7 @@ public class FarmTests : FarmTest
 		Do("drag Duck_0 MainPanel/SellBoard/Grid", "wait 1");
 		Assert.Equal("普通鴨\n200g\n$" + price, M.SellPanel.transform.Find("FadeUsePanel/ResLabel").GetComponent<UILabel>().text);
 
-		Do("click DuckAskSellConfirmBtnClick");
+		Do("click DuckAskSellConfirmBtnClick", "wait 0.02");
 		Assert.Equal(21, Phm.pageState);
 		RunUntil(() => Phm.showAlertPanel, 5);
 		Assert.Equal("Duck_Help", M.mpuanims.UFOObj.GetComponent<UIPlaySound>().audioClip.name);

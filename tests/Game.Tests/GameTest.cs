@@ -3,6 +3,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -78,19 +79,57 @@ public abstract class GameTest : IDisposable
 	protected void RegisterToFarm(string name = "Bob")
 	{
 		ToLoginScene();
-		Do("click AcceptButtonOnClick", "type InputPanel/Input/Label " + name, "click InputPanelButtonConfirmClick", "click OnClickAlert");
+		Do("click AcceptButtonOnClick", "type InputPanel/Input/Label " + name, "click InputPanelButtonConfirmClick");
+		RunUntil(() => Phm.showAlertPanel);
+		Do("click OnClickAlert");
 		RunUntil(() => Engine.CurrentScene == 2 && Phm.pageState == 1);
 	}
 
-	/// <summary>Walks the open tutorial to its end with the next buttons.</summary>
-	protected void FinishTutorial()
+	/// <summary>Taps through the open tutorial at a player's pace: the got-duck popup takes taps only
+	/// once its 1 s opening tween is over (tapped through faster, tutorial 0 leaves it open).</summary>
+	protected void WalkTutorial()
 	{
 		var tut = Flow<MainPageUseTutorialShow>();
+		var farm = Flow<MainPageUseMainFlow>();
 		for (int i = 0; i < 400 && tut.targetPanel.activeSelf; i++)
 		{
-			Do("click TutorialPanelNextFrontBtnClick", "click TutorialPanelNextBgBtnClick", "wait 1");
+			Do("click TutorialPanelNextFrontBtnClick", "click TutorialPanelNextBgBtnClick", farm.GotDuckPanel.activeSelf ? "wait 1" : "wait 0.3");
 		}
 		Assert.False(tut.targetPanel.activeSelf);
+	}
+
+	/// <summary>A new player on the farm after tutorial 0, with the duck its draw gave.</summary>
+	protected void NewFarm(string name = "Bob")
+	{
+		RegisterToFarm(name);
+		WalkTutorial();
+		Assert.Equal(1, Flow<MainPageUseMainFlow>().class_duck.getDuckListLength());
+	}
+
+	/// <summary>Feeds duck 0 a food it eats (a picky duck its habit food); returns the food's index.</summary>
+	protected int FeedFirstDuck()
+	{
+		Duck duck = Flow<MainPageUseMainFlow>().class_duck.getDuckList(0);
+		int food = duck.getBoolHabitA() || duck.getBoolHabitB() ? int.Parse(duck.getBasic().getDuckHabitFoodA()) - 1 : 0;
+		Do("drag Food_" + food + " Duck_0/grid", "wait 1", "click DuckAskFeedConfirmBtnClick", "wait 0.5");
+		Assert.Equal(1, duck.getCurrFeedCount());
+		return food;
+	}
+
+	/// <summary>The app starts again on the phone in `data`: logo, then login straight to the farm.</summary>
+	protected void Reopen(bool qrCode = true)
+	{
+		Start();
+		Master.QrCodeUsed = qrCode;
+		Do("wait 0.5", "tap");
+		RunUntil(() => Engine.CurrentScene == 2 && Phm != null && Phm.pageState == 1 && !Phm.showLoadPanel, 60);
+		Do("wait 0.5");
+	}
+
+	/// <summary>A label's text without its NGUI colour codes.</summary>
+	protected static string Text(GameObject panel, string path)
+	{
+		return Regex.Replace(panel.transform.Find(path).GetComponent<UILabel>().text, @"\[[0-9a-fA-F]{6}\]|\[-\]", "");
 	}
 
 	static string findRoot()
