@@ -110,10 +110,13 @@ public static class Scenes
 		m.TextureBg2 = texture("bg1");
 		m.TextureBg3 = texture("bg2");
 		panels(m, ui, "BgPanel MaskPanel BasePanel OtherPanel AcceptPanel TransInfoPanel SellRecordPanel RankPanel AtlasPanel "
-			+ "DrawPanel BuyItemPanel PurchasePanel GotDuckPanel QrCodeScanPanel QrCodeGenPanel MainPanel DuckPanel DuckDataPanel "
+			+ "DrawPanel BuyItemPanel PurchasePanel GotDuckPanel QrCodeScanPanel QrCodeGenPanel MainPanel DuckDataPanel "
 			+ "AskFoodPanel SellPanel DuckDetailPanel EggPanel IncubateSelectDuckPanel GotEggPanel SellAnimPanel NoticePanel "
 			+ "TutorialPanel IncubateSendPanel IncubateReceivePanel");
 		m.BasePanel.SetActive(true);
+		// The ducks and droppings the game makes live here, looked up by name as Unity answers.
+		m.DuckPanel = Child(ui, "DuckPanel");
+		m.DuckPanel.SetActive(false);
 		m.BlockPanel = Panel(m.BasePanel, "BlockPanel");
 		m.BaseTopPanel = Panel(m.BasePanel, "TopPanel");
 		m.BaseBottomPanel = Panel(m.BasePanel, "BottomPanel", true);

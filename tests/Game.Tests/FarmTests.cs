@@ -285,6 +285,22 @@ public class FarmTests : FarmTest
 		Assert.Equal(1, M.class_srl.getRecordListLength());
 	}
 
+	[Fact]
+	public void SellingOneOfSeveralDucksLeavesTheOthersRenamedInOrder()
+	{
+		NewFarm();
+		AddServerDuck("00020", 0.5);
+		AddServerDuck("00021", 0.5);
+		Reopen();
+		Do("drag Duck_0 MainPanel/SellBoard/Grid", "wait 1", "click DuckAskSellConfirmBtnClick");
+		RunUntil(() => Phm.showAlertPanel, 10);
+		// The two left are Duck_0 and Duck_1 again, each on its own record (a gap would throw every step).
+		Do("click OnClickAlert", "wait 3");
+		Assert.Equal(2, M.class_duck.getDuckListLength());
+		Assert.Equal(new[] { 0, 1 }, new[] { Duck(0), Duck(1) }.Select(d => d.GetComponent<MainPageUseDuckAI>().DuckNum));
+		Assert.Null(Duck(2));
+	}
+
 	// ---- the rules ----
 
 	[Fact]
