@@ -48,8 +48,8 @@ public partial class GameServer
 		/// </summary>
 		public byte[] get(string relative)
 		{
-			refresh();
-			if (relative == "version.txt") { return Encoding.UTF8.GetBytes(VersionText); }
+			// The index is made afresh; the files it lists are served as it was made.
+			if (relative == "version.txt") { refresh(); return Encoding.UTF8.GetBytes(VersionText); }
 			byte[] b;
 			return files.TryGetValue(relative, out b) ? b : null;
 		}
