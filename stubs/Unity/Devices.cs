@@ -77,7 +77,6 @@ namespace UnityEngine
 		/// <summary>Where Debug.Log writes; the host may send it elsewhere.</summary>
 		public static TextWriter output = Console.Out;
 		public static void Log(object message) { output?.WriteLine("[log] " + message); }
-		public static void LogError(object message) { output?.WriteLine("[error] " + message); }
 	}
 
 	public static class Resources
@@ -111,7 +110,6 @@ namespace UnityEngine
 		public Color32[] GetPixels32() { return (Color32[])pixels.Clone(); }
 		public void SetPixels32(Color32[] colors) { pixels = (Color32[])colors.Clone(); }
 		public void SetPixel(int x, int y, Color color) { pixels[y * width + x] = color; }
-		public Color GetPixel(int x, int y) { return pixels[y * width + x]; }
 		public void Apply() { }
 
 		/// <summary>Decodes a PNG or JPG; on bad data it answers false and keeps the texture as it was.</summary>
@@ -233,7 +231,6 @@ namespace UnityEngine
 		readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo(); }
 		public void SetBool(string name, bool value) { bools[name] = value; }
-		public bool GetBool(string name) { bool v; return bools.TryGetValue(name, out v) && v; }
 	}
 
 	public class Collider : Component, IMadeOnDemand

@@ -107,13 +107,13 @@ public class FarmEggTests : FarmTest
 		Assert.Equal(255, M.class_egg.getEggList(0).getCleanAlpha());
 		UseEggItem(1);
 		Do("click OnClickConfirmYes", "click CleanEgg", "click CleanEgg", "click SaveAlpha");
-		Assert.Equal(245, Mathf.RoundToInt(dirt.color.a * 255));
+		Assert.Equal(245, (int)System.Math.Round(dirt.color.a * 255));
 
 		Do("click BasePanelTopMainFarmBtnClick");
 		Reopen();
 		Assert.Equal(245, (int)Get(ServerList("Eggs")[0], "Alpha"));
 		OpenEgg();
-		Assert.Equal(245, Mathf.RoundToInt(dirt.color.a * 255));
+		Assert.Equal(245, (int)System.Math.Round(dirt.color.a * 255));
 	}
 
 	[Fact]
