@@ -1,4 +1,4 @@
-// Stand-in for Unity's devices and services: Application, Input (touch and mouse from the host), Screen,
+// Stand-in for Unity's devices and services: Application, Input (touch from the host; a phone has no mouse), Screen,
 // Debug, Resources, textures (real PNG/JPG work through System.Drawing), the camera (frames from an image
 // file the host names), sound (plays nowhere; an AudioSource only records that it played), Animator (every
 // animation ends at once) and WWW (real HTTP GET/POST and file:// reads).
@@ -36,33 +36,28 @@ namespace UnityEngine
 		public TouchPhase phase;
 	}
 
-	/// <summary>Touch and mouse come from the host: SimulateTouch gives one Began touch during the next frame.</summary>
+	/// <summary>Touch comes from the host: SimulateTouch gives one Began touch during the next frame. A phone
+	/// has no mouse button to press.</summary>
 	public static class Input
 	{
 		static int pendingTouches;
 		static Touch[] current = new Touch[0];
-		static bool mouseDown, mouseWasDown, mouseUpThisFrame, mouseDownThisFrame, pendingMouse;
 
-		internal static void reset() { pendingTouches = 0; current = new Touch[0]; mouseDown = mouseWasDown = pendingMouse = false; }
+		internal static void reset() { pendingTouches = 0; current = new Touch[0]; }
 
 		public static void SimulateTouch() { pendingTouches++; }
-		public static void SetMouseButton(bool down) { pendingMouse = down; }
 
 		internal static void beginFrame()
 		{
 			current = Enumerable.Repeat(new Touch { phase = TouchPhase.Began }, pendingTouches).ToArray();
 			pendingTouches = 0;
-			mouseWasDown = mouseDown;
-			mouseDown = pendingMouse;
-			mouseDownThisFrame = mouseDown && !mouseWasDown;
-			mouseUpThisFrame = !mouseDown && mouseWasDown;
 		}
 
 		public static int touchCount { get { return current.Length; } }
 		public static Touch[] touches { get { return current; } }
-		public static bool GetMouseButton(int button) { return button == 0 && mouseDown; }
-		public static bool GetMouseButtonDown(int button) { return button == 0 && mouseDownThisFrame; }
-		public static bool GetMouseButtonUp(int button) { return button == 0 && mouseUpThisFrame; }
+		public static bool GetMouseButton(int button) { return false; }
+		public static bool GetMouseButtonDown(int button) { return false; }
+		public static bool GetMouseButtonUp(int button) { return false; }
 		public static bool GetKeyDown(KeyCode key) { return false; }
 	}
 

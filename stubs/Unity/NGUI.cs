@@ -183,14 +183,10 @@ public abstract class UITweener : MonoBehaviour, IMadeOnDemand
 	public float mFactor;
 	public float mDirection = 1f;
 
-	public float tweenFactor { get { return mFactor; } set { mFactor = Mathf.Clamp01(value); sample(); } }
-
 	public void SetOnFinished(EventDelegate.Callback del) { onFinished = new List<EventDelegate> { new EventDelegate(del) }; }
-	public void AddOnFinished(EventDelegate.Callback del) { onFinished.Add(new EventDelegate(del)); }
 
 	public void PlayForward() { play(true); }
 	public void PlayReverse() { play(false); }
-	public void Play(bool forward) { play(forward); }
 	void play(bool forward)
 	{
 		mDirection = forward ? 1f : -1f;

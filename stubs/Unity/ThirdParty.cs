@@ -6,22 +6,17 @@ using UnityEngine;
 
 namespace Spine
 {
-	public class TrackEntry
-	{
-		public string animationName;
-	}
+	public class TrackEntry { }
 
 	public class AnimationState
 	{
 		public delegate void StartEndDelegate(AnimationState state, int trackIndex);
 		public event StartEndDelegate Start;
-		public string current;
 
 		public TrackEntry SetAnimation(int trackIndex, string animationName, bool loop)
 		{
-			current = animationName;
 			Start?.Invoke(this, trackIndex);
-			return new TrackEntry { animationName = animationName };
+			return new TrackEntry();
 		}
 	}
 

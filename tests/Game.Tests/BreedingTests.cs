@@ -6,7 +6,7 @@ using Xunit;
 
 public class BreedingTests : FarmPlayerTest
 {
-	GameObject DuckList { get { return Farm.IncubateSelectDuckPanel; } }
+	GameObject DuckList { get { return M.IncubateSelectDuckPanel; } }
 
 	/// <summary>Amy (in `data`) and Ben (returned) each with a fed duckling; then the server's clock
 	/// moves past their grow time (at most 2 h), which also drops one dropping each.</summary>
@@ -14,7 +14,7 @@ public class BreedingTests : FarmPlayerTest
 	{
 		amyId = NewPlayerWithFedDuckling("Amy");
 		string amy = data;
-		data = otherPhone();
+		data = newDataDir();
 		Start();
 		NewPlayerWithFedDuckling("Ben");
 		string ben = data;
@@ -54,10 +54,10 @@ public class BreedingTests : FarmPlayerTest
 		Assert.Equal(1, Phm.pageState);
 		Assert.StartsWith("成功[s]交配[/s]生蛋！", AlertText());
 		Do("click OnClickAlert", "wait 1.1");
-		Assert.True(Farm.GotEggPanel.activeSelf);
-		Assert.Equal("與" + partner + "生下的", Text(Farm.GotEggPanel, "CurPageLabel"));
+		Assert.True(M.GotEggPanel.activeSelf);
+		Assert.Equal("與" + partner + "生下的", Text(M.GotEggPanel, "CurPageLabel"));
 		Do("click GoEggPanelBackBtnClick", "wait 0.3");
-		Assert.False(Farm.GotEggPanel.activeSelf);
+		Assert.False(M.GotEggPanel.activeSelf);
 		Assert.True(eggOnBoard());
 	}
 
@@ -67,15 +67,15 @@ public class BreedingTests : FarmPlayerTest
 		ToRoleMenu(qrCode);
 		Do("click OtherIncubatePanelRecordBtnClick Record_0", "click QrCodeGenPanelCloseBtnClick", "click OnClickConfirmYes", "wait 1.1");
 		Assert.Equal(1, Phm.pageState);
-		Assert.True(Farm.GotEggPanel.activeSelf);
-		Assert.Equal("與" + partner + "生下的", Text(Farm.GotEggPanel, "CurPageLabel"));
+		Assert.True(M.GotEggPanel.activeSelf);
+		Assert.Equal("與" + partner + "生下的", Text(M.GotEggPanel, "CurPageLabel"));
 		Do("click GoEggPanelBackBtnClick", "wait 0.3");
 		Assert.True(eggOnBoard());
 	}
 
 	bool eggOnBoard()
 	{
-		return Farm.class_egg.getEggListLength() == 1 && Farm.MainPanel.transform.Find("EggBoard/Grid/Egg_0").GetComponent<UIButton>().enabled;
+		return M.class_egg.getEggListLength() == 1 && M.MainPanel.transform.Find("EggBoard/Grid/Egg_0").GetComponent<UIButton>().enabled;
 	}
 
 	[Fact]
@@ -95,7 +95,7 @@ public class BreedingTests : FarmPlayerTest
 		Assert.True(Phm.showConfirmPanel);
 		Do("click OnClickConfirmYes", "wait 0.3");
 		Assert.Equal(18, Phm.pageState);
-		Assert.Equal(0, Farm.class_egg.getEggListLength());
+		Assert.Equal(0, M.class_egg.getEggListLength());
 
 		data = ben;
 		ToRoleMenu(true);
@@ -121,8 +121,8 @@ public class BreedingTests : FarmPlayerTest
 		ToRoleMenu(false);
 		Do("click OtherIncubatePanelRecordBtnClick Record_0");
 		Assert.Equal(23, Phm.pageState);
-		Assert.Equal(amyId, Text(Farm.IncubateSendPanel, "IdBgSprite/Label"));
-		string password = Text(Farm.IncubateSendPanel, "PwBgSprite/Label");
+		Assert.Equal(amyId, Text(M.IncubateSendPanel, "IdBgSprite/Label"));
+		string password = Text(M.IncubateSendPanel, "PwBgSprite/Label");
 		// Closed before anyone typed them in: no egg, back to the roles.
 		Do("click QrCodeGenPanelCloseBtnClick");
 		Assert.StartsWith("您確定要離開? 如另一位玩家正輸入資料", Text(Phm.ConfirmPanel, "Button/Label"));
@@ -209,7 +209,7 @@ public class BreedingTests : FarmPlayerTest
 		Assert.Equal("無效的QR CODE", AlertText());
 		Do("click OnClickAlert", "click QrCodeScanPanelCloseBtnClick");
 		Assert.Equal(18, Phm.pageState);
-		Assert.Equal(0, Farm.class_egg.getEggListLength());
+		Assert.Equal(0, M.class_egg.getEggListLength());
 	}
 
 	static byte[] qrPicture(string text)

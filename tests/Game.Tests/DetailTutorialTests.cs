@@ -1,34 +1,20 @@
 // Duck detail (M10) and the tutorials (M38), through the host's farm scene and the server stand-in.
 using System;
-using System.Collections.Generic;
-using System.IO;
-using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
 /// <summary>Steps of a player on the farm, shared by the detail, tutorial and breeding tests.</summary>
 public abstract class FarmPlayerTest : GameTest
 {
-	readonly List<string> otherDirs = new List<string>();
-
-	protected MainPageUseMainFlow Farm { get { return Flow<MainPageUseMainFlow>(); } }
 	protected MainPageUseTutorialShow Tutorial { get { return Flow<MainPageUseTutorialShow>(); } }
-
-	/// <summary>Another phone's save folder on the same server.</summary>
-	protected string otherPhone()
-	{
-		string d = newDataDir();
-		otherDirs.Add(d);
-		return d;
-	}
 
 	/// <summary>Shop, buy a duckling from the C pool, close the popup, back to the farm.</summary>
 	protected void DrawDuck()
 	{
-		int before = Farm.class_duck.getDuckListLength();
+		int before = M.class_duck.getDuckListLength();
 		Do("click BasePanelTopInletBtnClick", "click OtherStockPanelRecordBtnClick Record_0", "click DrawPanelRecordBtnClick RecordSprite_2",
 			"wait 1.1", "click GotDuckPanelBackBtnClick", "click BasePanelTopMainFarmBtnClick", "wait 0.5");
-		Assert.Equal(before + 1, Farm.class_duck.getDuckListLength());
+		Assert.Equal(before + 1, M.class_duck.getDuckListLength());
 	}
 
 	/// <summary>A new player who left the first tutorial early, bought one duckling and fed it; returns the ID.</summary>
@@ -40,22 +26,6 @@ public abstract class FarmPlayerTest : GameTest
 		FeedFirstDuck();
 		return DataMaster.ID;
 	}
-
-	protected string AlertText()
-	{
-		Assert.True(Phm.showAlertPanel, "no alert");
-		return Text(Phm.AlertPanel, "Button/Label");
-	}
-
-	public override void Dispose()
-	{
-		WebCamTexture.sourceImagePath = null;
-		foreach (string d in otherDirs)
-		{
-			try { Directory.Delete(d, true); } catch (IOException) { }
-		}
-		base.Dispose();
-	}
 }
 
 public class DetailTutorialTests : FarmPlayerTest
@@ -66,8 +36,8 @@ public class DetailTutorialTests : FarmPlayerTest
 		RegisterToFarm();
 		Reopen();
 		DrawDuck();
-		Duck duck = Farm.class_duck.getDuckList(0);
-		GameObject panel = Farm.DuckDataPanel;
+		Duck duck = M.class_duck.getDuckList(0);
+		GameObject panel = M.DuckDataPanel;
 		string habit = duck.getBoolHabitA() && duck.getBoolHabitB() ? "超級偏食" : duck.getBoolHabitA() || duck.getBoolHabitB() ? "唔係咩都食" : "咩都食";
 
 		Do("click OnClick Duck_0", "wait 0.5");
@@ -80,12 +50,12 @@ public class DetailTutorialTests : FarmPlayerTest
 		Assert.Equal("係時候餵肥佢啦", Text(panel, "FadeUsePanel/TipsLabel"));
 		Do("click DuckGrowingDetailPanelBackBtnClick");
 		Assert.False(panel.activeSelf);
-		Assert.False(Farm.BlockPanel.activeSelf);
+		Assert.False(M.BlockPanel.activeSelf);
 
 		// Just fed: heavier, full, and the next tip is the vaccine.
 		int food = FeedFirstDuck();
 		Do("click OnClick Duck_0", "wait 0.5");
-		int weight = 200 + int.Parse(Farm.class_fdl.getRecordList(food).getFoodAddWeight());
+		int weight = 200 + int.Parse(M.class_fdl.getRecordList(food).getFoodAddWeight());
 		Assert.Equal(weight + "g", Text(panel, "FadeUsePanel/ResLabel").Split('\n')[1]);
 		Assert.Contains(Text(panel, "FadeUsePanel/FeedMessageLabel"), new[] { "飽到一個點", "好飽呀", "頂胃呀頂你" });
 		Assert.Equal("打左流感針未呀? 未打快D打啦", Text(panel, "FadeUsePanel/TipsLabel"));
@@ -110,9 +80,9 @@ public class DetailTutorialTests : FarmPlayerTest
 
 		WalkTutorial();
 		Assert.True(DataMaster.PlayerData.getBoolPassedTutorial());
-		Assert.Equal(1, Farm.class_duck.getDuckListLength());
+		Assert.Equal(1, M.class_duck.getDuckListLength());
 		Assert.Equal(5000, DataMaster.PlayerData.getMoney());
-		Assert.False(Farm.DuckDataPanel.activeSelf);
+		Assert.False(M.DuckDataPanel.activeSelf);
 
 		Reopen();
 		Assert.False(Tutorial.targetPanel.activeSelf);
@@ -129,7 +99,7 @@ public class DetailTutorialTests : FarmPlayerTest
 			// A dropping every 2 hours per duck.
 			server.ClockOffset += new TimeSpan(2, 10, 0);
 			Reopen();
-			Assert.True(Farm.class_shit.getRecordListLength() > 0);
+			Assert.True(M.class_shit.getRecordListLength() > 0);
 			Assert.Equal(seen < 3, Tutorial.targetPanel.activeSelf);
 			if (seen < 3)
 			{

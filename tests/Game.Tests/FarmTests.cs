@@ -11,8 +11,6 @@ using Xunit;
 /// <summary>A new player's farm, restarts, and the server's records of the player.</summary>
 public abstract class FarmTest : GameTest
 {
-	protected MainPageUseMainFlow M { get { return Flow<MainPageUseMainFlow>(); } }
-
 	protected void WaitForFarm()
 	{
 		RunUntil(() => Engine.CurrentScene == 2 && Phm.pageState == 1 && !Phm.showLoadPanel, 60);

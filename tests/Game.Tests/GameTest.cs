@@ -1,6 +1,7 @@
 // Runs the game as the host program joins it: the server stand-in on a free loopback port, the host's
 // scene builders, and the host's typed commands. The engine is one per process, so tests run one by one.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
@@ -14,6 +15,7 @@ public abstract class GameTest : IDisposable
 	public static readonly string Root = findRoot();
 	protected readonly GameServer server;
 	protected string data;
+	readonly List<string> dirs = new List<string>();
 	readonly TextWriter console = Console.Out;
 	StringWriter output = new StringWriter();
 
@@ -41,10 +43,12 @@ public abstract class GameTest : IDisposable
 		Engine.Step();
 	}
 
-	protected static string newDataDir()
+	/// <summary>A new temporary folder (another phone's save folder, a content copy), removed after the test.</summary>
+	protected string newDataDir()
 	{
 		string d = Path.Combine(Path.GetTempPath(), "duck-test-" + Guid.NewGuid().ToString("N"));
 		Directory.CreateDirectory(d);
+		dirs.Add(d);
 		return d;
 	}
 
@@ -57,6 +61,7 @@ public abstract class GameTest : IDisposable
 	}
 
 	protected string Screen() { return Do("screen"); }
+	protected MainPageUseMainFlow M { get { return Flow<MainPageUseMainFlow>(); } }
 	protected PageHandleMaster Phm { get { var go = GameObject.Find("PageHandleMaster"); return go == null ? null : go.GetComponent<PageHandleMaster>(); } }
 	protected static T Flow<T>() where T : Component { return GameObject.Find("GameFlowControl").GetComponent<T>(); }
 	protected static string Label(string path) { return GameObject.Find(path).GetComponent<UILabel>().text; }
@@ -126,6 +131,13 @@ public abstract class GameTest : IDisposable
 		Do("wait 0.5");
 	}
 
+	/// <summary>The text of the alert that is up.</summary>
+	protected string AlertText()
+	{
+		Assert.True(Phm.showAlertPanel, "no alert");
+		return Text(Phm.AlertPanel, "Button/Label");
+	}
+
 	/// <summary>A label's text without its NGUI colour codes.</summary>
 	protected static string Text(GameObject panel, string path)
 	{
@@ -146,7 +158,7 @@ public abstract class GameTest : IDisposable
 		var errors = Engine.Errors.ToArray();
 		Engine.Reset();
 		server.Stop();
-		try { Directory.Delete(data, true); } catch (IOException) { }
+		foreach (var d in dirs) try { Directory.Delete(d, true); } catch (IOException) { }
 		Assert.Empty(errors);
 	}
 }

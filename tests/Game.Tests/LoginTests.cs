@@ -11,7 +11,6 @@ using Xunit;
 
 public class LoginTests : GameTest
 {
-	readonly List<string> temps = new List<string>();
 	readonly List<GameServer> servers = new List<GameServer>();
 
 	[Fact]
@@ -295,7 +294,6 @@ public class LoginTests : GameTest
 	/// <summary>Another phone: a new save folder, and the app starts on it.</summary>
 	protected void NewPhone()
 	{
-		temps.Add(data);
 		data = newDataDir();
 		Start();
 	}
@@ -303,7 +301,6 @@ public class LoginTests : GameTest
 	protected string CopyContent()
 	{
 		string dir = newDataDir();
-		temps.Add(dir);
 		foreach (string f in Directory.GetFiles(Path.Combine(Root, "content"), "*", SearchOption.AllDirectories))
 		{
 			string to = Path.Combine(dir, f.Substring(Path.Combine(Root, "content").Length + 1));
@@ -333,7 +330,6 @@ public class LoginTests : GameTest
 		finally
 		{
 			foreach (var s in servers) s.Stop();
-			foreach (var d in temps) try { Directory.Delete(d, true); } catch (IOException) { }
 		}
 	}
 }

@@ -6,7 +6,6 @@ using Xunit;
 
 public class MenuTests : GameTest
 {
-	protected MainPageUseMainFlow M { get { return Flow<MainPageUseMainFlow>(); } }
 
 	/// <summary>A new player on the farm after tutorial 0 (5000 money, the one duck it drew).</summary>
 	protected void ToFarm()
@@ -36,7 +35,6 @@ public class MenuTests : GameTest
 	}
 	/// <summary>A label's text with its NGUI colour codes.</summary>
 	protected static string Raw(GameObject panel, string path) { return panel.transform.Find(path).GetComponent<UILabel>().text; }
-	protected string Alert() { return Phm.showAlertPanel ? Text(Phm.AlertPanel, "Button/Label") : null; }
 
 	/// <summary>Sells the farm's duck Duck_0 to the UFO (the farm's M15), back on the main page.</summary>
 	protected void SellDuck()
@@ -98,7 +96,7 @@ public class MenuTests : GameTest
 
 		// M30 with no sales: an alert, and the page stays.
 		Act("click OtherRecordPanelRecordBtnClick Record_1");
-		Assert.Equal("您暫時沒有出貨歷史", Alert());
+		Assert.Equal("您暫時沒有出貨歷史", AlertText());
 		Assert.Equal(PageState.PAGE_OTHER_RECORD, Phm.pageState);
 		Act("click OnClickAlert");
 
@@ -173,9 +171,9 @@ public class MenuTests : GameTest
 		}
 		Assert.Equal("5/5隻", Text(M.DrawPanel, "HoldBgSprite/Label"));
 		Act("click DrawPanelRecordBtnClick RecordSprite_2");
-		Assert.Equal("可養鴨仔數目已達上限，無法購買", Alert());
+		Assert.Equal("可養鴨仔數目已達上限，無法購買", AlertText());
 		Act("click OnClickAlert", "click DrawPanelRecordBtnClick RecordSprite_0", "wait 0.5");
-		Assert.Equal("金錢不足，無法購買", Alert());
+		Assert.Equal("金錢不足，無法購買", AlertText());
 		Assert.False(M.GotDuckPanel.activeSelf);
 		Assert.Equal(1000, DataMaster.PlayerData.getMoney());
 
@@ -201,7 +199,7 @@ public class MenuTests : GameTest
 		Assert.Equal(5000, DataMaster.PlayerData.getMoney());
 
 		Act("click BuyItemPanelRecordBtnClick RecordSprite_1", "click OnClickConfirmYes", "wait 0.1");
-		Assert.Equal("多謝惠顧", Alert());
+		Assert.Equal("多謝惠顧", AlertText());
 		Act("click OnClickAlert");
 		Assert.Equal(4700, DataMaster.PlayerData.getMoney());
 		Assert.Equal(2, DataMaster.PlayerData.getItemSlot(1));
@@ -240,7 +238,7 @@ public class MenuTests : GameTest
 		Assert.Equal("HKD 448", Text(M.PurchasePanel, "Scroll View/Grid/RecordSprite_3/Label"));
 
 		Act("click PurchasePanelRecordBtnClick RecordSprite_1", "wait 0.5");
-		Assert.Equal("購買取消", Alert());
+		Assert.Equal("購買取消", AlertText());
 		Act("click OnClickAlert");
 		Assert.Equal(5000, DataMaster.PlayerData.getMoney());
 
@@ -251,7 +249,7 @@ public class MenuTests : GameTest
 			RunUntil(() => Phm.showAlertPanel, 5);
 		}
 		finally { Soomla.SoomlaStore.answerPaidForTest(false); }
-		Assert.Equal("未能核實今次購買，交易未有完成", Alert());
+		Assert.Equal("未能核實今次購買，交易未有完成", AlertText());
 		Act("click OnClickAlert", "wait 0.5");
 		Assert.Equal(5000, DataMaster.PlayerData.getMoney());
 		Assert.Equal("5000", Text(M.MainPanel, "MoneyQuanLabel"));
@@ -442,9 +440,9 @@ public class MenuTests : GameTest
 		Assert.Equal(20, DataMaster.PlayerData.getHoldLimit());
 		Assert.Equal(0, DataMaster.PlayerData.getMoney());
 		Act("click BuyItemPanelRecordBtnClick RecordSprite_0");
-		Assert.Equal("養鴨數量已達上限", Alert());
+		Assert.Equal("養鴨數量已達上限", AlertText());
 		Act("click OnClickAlert", "click BuyItemPanelRecordBtnClick RecordSprite_1");
-		Assert.Equal("金錢不足，無法購買", Alert());
+		Assert.Equal("金錢不足，無法購買", AlertText());
 		Assert.False(Phm.showConfirmPanel);
 		Assert.Equal(15, DataMaster.PlayerData.getItemSlot(0));
 		Assert.Equal(1, DataMaster.PlayerData.getItemSlot(1));
