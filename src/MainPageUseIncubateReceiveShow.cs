@@ -38,7 +38,7 @@ public class MainPageUseIncubateReceiveShow : MonoBehaviour {
 		string otherShowId = targetPanel.transform.Find ("IdBgSprite/Label").GetComponent<UILabel> ().text.Trim ();
 		string otherDuckUuid = targetPanel.transform.Find ("PwBgSprite/Label").GetComponent<UILabel> ().text.Trim ();
 
-		if (!isPlainInput (otherShowId) || !isPlainInput (otherDuckUuid)) {
+		if (otherShowId.Length == 0 || otherDuckUuid.Length == 0) {
 			phm.showPanel (false, true, false, false, LanguageSetting.getString ("main_page_new_qrcode_scan_panel_input_error_text"));
 			return;
 		}
@@ -47,19 +47,6 @@ public class MainPageUseIncubateReceiveShow : MonoBehaviour {
 			return;
 		}
 		StartCoroutine (gfc.ienum_action.WaitToCreateIncubate (gfc.mpuisds.getSelectedDuckUuid (), otherShowId, otherDuckUuid));
-	}
-
-	// Not empty, and nothing that would split the request's ';' fields.
-	bool isPlainInput(string input){
-		if (input.Length == 0) {
-			return false;
-		}
-		for (int i = 0; i < input.Length; i++) {
-			if (char.IsWhiteSpace (input [i]) || input [i] == ';') {
-				return false;
-			}
-		}
-		return true;
 	}
 
 	/// <summary>

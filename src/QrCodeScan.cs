@@ -66,9 +66,6 @@ public class QrCodeScan : MonoBehaviour {
 			return null;
 		}
 		Color32[] pixels = camTexture.GetPixels32 ();
-		if (pixels == null || pixels.Length < width * height) {
-			return null;
-		}
 
 		// RGBA bytes top row first; Unity's pixel rows start at the bottom.
 		byte[] rgba = new byte[width * height * 4];
@@ -97,33 +94,15 @@ public class QrCodeScan : MonoBehaviour {
 	/// Reads a code written by QrCodeGen.makeQrText: { show id, duck uuid }, or null when the text
 	/// is not in that form.
 	/// </summary>
-	public static string[] readQrText(string text){
-		if (text == null || !text.StartsWith ("[qr]") || !text.EndsWith ("[/qr]")) {
+	string[] readQrText(string text){
+		if (!text.StartsWith ("[qr]") || !text.EndsWith ("[/qr]")) {
 			return null;
 		}
 		string[] data = text.Substring (4, text.Length - 9).Split (';');
-		if (data.Length != 2) {
+		if (data.Length != 2 || data [0].Length == 0 || data [1].Length == 0) {
 			return null;
 		}
-		for (int i = 0; i < data.Length; i++) {
-			if (!isPlainField (data [i])) {
-				return null;
-			}
-		}
 		return data;
-	}
-
-	// Not empty, and no spaces or tag brackets.
-	static bool isPlainField(string field){
-		if (field.Length == 0) {
-			return false;
-		}
-		for (int i = 0; i < field.Length; i++) {
-			if (char.IsWhiteSpace (field [i]) || field [i] == '[' || field [i] == ']') {
-				return false;
-			}
-		}
-		return true;
 	}
 
 	void handleScanResult(string text){

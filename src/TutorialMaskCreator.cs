@@ -25,12 +25,6 @@ public class TutorialMaskCreator : MonoBehaviour {
 			}
 			return;
 		}
-		// The hole is kept inside the screen.
-		left = Mathf.Clamp(left, 0, SCREEN_WIDTH);
-		top = Mathf.Clamp(top, 0, SCREEN_HEIGHT);
-		width = Mathf.Clamp(width, 0, SCREEN_WIDTH - left);
-		height = Mathf.Clamp(height, 0, SCREEN_HEIGHT - top);
-
 		placeStrip(strips[0], 0, 0, SCREEN_WIDTH, top);
 		placeStrip(strips[1], 0, top + height, SCREEN_WIDTH, SCREEN_HEIGHT - top - height);
 		placeStrip(strips[2], 0, top, left, height);
