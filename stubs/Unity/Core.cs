@@ -156,11 +156,7 @@ namespace UnityEngine
 		public Transform root { get { return parentT == null ? this : parentT.root; } }
 		public int childCount { get { return children.Count; } }
 
-		public Vector3 position
-		{
-			get { return parentT == null ? localPosition : parentT.position + localPosition; }
-			set { localPosition = parentT == null ? value : value - parentT.position; }
-		}
+		public Vector3 position { get { return parentT == null ? localPosition : parentT.position + localPosition; } }
 
 		public void SetParent(Transform p) { SetParent(p, true); }
 		public void SetParent(Transform p, bool worldPositionStays)
@@ -358,17 +354,6 @@ namespace UnityEngine
 
 		internal static GameObject Find(string name)
 		{
-			if (name.Contains("/"))
-			{
-				var parts = name.TrimStart('/').Split(new[] { '/' }, 2);
-				foreach (var r in roots.ToList())
-					if (r.live && r.name == parts[0])
-					{
-						var t = r.transform.Find(parts[1]);
-						if (t != null && t.gameObject.live) return t.gameObject;
-					}
-				return null;
-			}
 			foreach (var r in roots.ToList())
 			{
 				var f = find(r.transform, name);
@@ -557,20 +542,8 @@ namespace UnityEngine
 		}
 
 		// ---- Instantiate ----
-		internal static Object Clone(Object original)
-		{
-			if (original is GameObject go) return cloneTree(go);
-			if (original is Component comp)
-			{
-				var copy = cloneTree(comp.gameObject);
-				int i = comp.gameObject.components.IndexOf(comp);
-				return copy.components[i];
-			}
-			var m = typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic);
-			var o = (Object)m.Invoke(original, null);
-			o.destroyed = false;
-			return o;
-		}
+		/// <summary>The game copies whole objects (prefabs) only.</summary>
+		internal static Object Clone(Object original) { return cloneTree((GameObject)original); }
 
 		static GameObject cloneTree(GameObject original)
 		{

@@ -64,7 +64,6 @@ public abstract class GameTest : IDisposable
 	protected MainPageUseMainFlow M { get { return Flow<MainPageUseMainFlow>(); } }
 	protected PageHandleMaster Phm { get { var go = GameObject.Find("PageHandleMaster"); return go == null ? null : go.GetComponent<PageHandleMaster>(); } }
 	protected static T Flow<T>() where T : Component { return GameObject.Find("GameFlowControl").GetComponent<T>(); }
-	protected static string Label(string path) { return GameObject.Find(path).GetComponent<UILabel>().text; }
 
 	/// <summary>Runs frames until the condition holds, at most the given game seconds.</summary>
 	protected static void RunUntil(Func<bool> done, float seconds = 30)
