@@ -21,12 +21,14 @@ public static class Program
 		{
 			string value = i + 1 < args.Length ? args[i + 1] : null;
 			if (args[i] == "--log") { log = true; i--; }
+			// Breeding partners meet through a typed ID and password instead of a QR code.
+			else if (args[i] == "--password") { Master.QrCodeUsed = false; i--; }
 			else if (args[i] == "--server" && value != null) server = value;
 			else if (args[i] == "--content" && value != null) content = value;
 			else if (args[i] == "--data" && value != null) data = value;
 			else
 			{
-				Console.Error.WriteLine("usage: Host.exe [--server URL | --content DIR] [--data DIR] [--log]");
+				Console.Error.WriteLine("usage: Host.exe [--server URL | --content DIR] [--data DIR] [--password] [--log]");
 				return 2;
 			}
 		}
@@ -133,7 +135,7 @@ public static class Program
 			{
 				if (mi.Invoke(c, args) is IEnumerator e) c.StartCoroutine(e);
 			}
-			catch (TargetInvocationException ex) { Console.Error.WriteLine("[exception] " + ex.InnerException); }
+			catch (TargetInvocationException ex) { Engine.report(ex.InnerException); }
 			return;
 		}
 		Console.WriteLine("! no active component has a public " + handler);

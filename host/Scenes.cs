@@ -106,6 +106,10 @@ public static class Scenes
 
 		m.phm = phm;
 		m.DataMasterGameObject = dataMasterPrefab();
+		// The ducks' wander area and the wider area a dragged duck is kept in, in the UI root's
+		// pixels (640 x 1136), between the top bar and the boards, as the scene's inspector sets them.
+		m.H_MovementRangeMin = -250; m.H_MovementRangeMax = 250; m.V_MovementRangeMin = -250; m.V_MovementRangeMax = 150;
+		m.Drag_H_MovementRangeMin = -290; m.Drag_H_MovementRangeMax = 290; m.Drag_V_MovementRangeMin = -300; m.Drag_V_MovementRangeMax = 250;
 		m.TextureBg1 = texture("bg");
 		m.TextureBg2 = texture("bg1");
 		m.TextureBg3 = texture("bg2");

@@ -46,7 +46,7 @@ public class EggPanelCleanEffect : MonoBehaviour
     {
         if (gfc.mpueggps.tmpEggRecord.getBoolUsedItemClearCloth())
         {
-            countalpha -= 5;
+            countalpha = System.Math.Max(countalpha - 5, 0);
             gfc.mpueggps.tmpEggRecord.setCleanAlpha(countalpha);
             UpdateClearAlphaToTexture();
         }

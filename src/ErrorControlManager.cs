@@ -61,9 +61,6 @@ public static class ErrorControlManager {
 	}
 
 	private static string getLangText(string key) {
-		if (LanguageSetting.lang == null) {
-			LanguageSetting.getSetting();
-		}
 		return LanguageSetting.getString(key);
 	}
 }

@@ -152,9 +152,7 @@ public class MainPageUseBaseDataShow : MonoBehaviour {
 			for (int i = 0; i < gfc.class_duck.getDuckListLength (); i++) {
 				GameObject tmp = NGUITools.AddChild (gfc.DuckPanel, DuckSeed);
 
-				// The index is zero padded to the digit count of the list length, e.g. 12 ducks
-				// give "Duck_00" to "Duck_11".
-				tmp.name = "Duck_" + StringUtility.intPadZeroToString (i, gfc.class_duck.getDuckListLength().ToString().Length);
+				tmp.name = "Duck_" + i.ToString ();
 
 				DateTime createDate = gfc.class_duck.getDuckList (i).getCreateDate ().getDateTime ("yyyy-MM-dd HH:mm:ss");
 				gfc.mpucp.addCreateDate (createDate);
@@ -198,8 +196,6 @@ public class MainPageUseBaseDataShow : MonoBehaviour {
 	public void ReNameDuck() {
 		if (gfc.class_duck.getDuckListLength () > 0) {
 			for (int i = 0; i < gfc.class_duck.getDuckListLength (); i++) {
-				// This looks names up without zero padding, so it only matches GenDuck names while
-				// there are fewer than 11 ducks.
 				if (gfc.DuckPanel.transform.Find ("Duck_" + i.ToString ()) == null) {
 					if (gfc.class_duck.getDuckListLength () > 1) {
 						gfc.DuckPanel.transform.Find ("Duck_" + (i + 1).ToString ()).name = "Duck_" + i.ToString ();

@@ -47,7 +47,8 @@ public class MainPageUseButtonAction : MonoBehaviour {
 
 	public void OtherPanelRecordBackBtnClick() {
 		if (gfc.phm.checkNoSituation()) {
-				// Back returns to the stored previous page, and only from the two detail pages.
+				// Back works only from the two detail pages: from the record detail it returns to the
+				// stored previous page, from the breeding role list it rebuilds the duck list.
 				if (gfc.phm.checkIsTargetPage (PageState.PAGE_OTHER_RECORDDETAIL)) {
 					gfc.phm.gotoPage (gfc.phm.prePageState,true);
 				} else if (gfc.phm.checkIsTargetPage (PageState.PAGE_OTHER_STOCKDETAIL)) {

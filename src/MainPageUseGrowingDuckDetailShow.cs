@@ -25,10 +25,6 @@ public class MainPageUseGrowingDuckDetailShow : MonoBehaviour {
 	}
 
 	public void init(int duckIndex){
-		// No duck at that index (e.g. the farm changed): nothing to show.
-		if (duckIndex < 0 || duckIndex >= gfc.class_duck.getDuckListLength ()) {
-			return;
-		}
 		RequestingIndex = duckIndex;
 		FeedMessageRnd = UnityEngine.Random.Range (0, 3);
 		resetAnim ();
@@ -41,11 +37,7 @@ public class MainPageUseGrowingDuckDetailShow : MonoBehaviour {
 	// The age and hunger timers run on, so the values are refreshed while the panel is open.
 	void Update () {
 		if (targetPanel != null && targetPanel.activeSelf && RequestingIndex >= 0) {
-			if (RequestingIndex < gfc.class_duck.getDuckListLength ()) {
-				custom (RequestingIndex);
-			} else {
-				finish ();
-			}
+			custom (RequestingIndex);
 		}
 	}
 

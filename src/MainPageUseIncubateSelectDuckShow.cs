@@ -126,7 +126,7 @@ public class MainPageUseIncubateSelectDuckShow : MonoBehaviour {
 
 	// Returns the text key of the first failed condition, or empty when the duck can breed.
 	string checkSelectDuck(int index){
-		if (gfc.class_duck.getDuckListLength () == 0 || index < 0 || index >= gfc.class_duck.getDuckListLength ()) {
+		if (gfc.class_duck.getDuckListLength () == 0) {
 			return "main_page_incubate_select_duck_panel_no_any_duck_text";
 		}
 		// The new egg takes a hold slot, so one must be free.

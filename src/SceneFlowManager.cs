@@ -18,7 +18,7 @@ public class SceneFlowManager {
 
 	public void setRequestLevel(int level, string extra = "") {
 		requestLevel = level;
-		extraDetail = extra == null ? string.Empty : extra;
+		extraDetail = extra;
 		sceneRequested = false;
 	}
 

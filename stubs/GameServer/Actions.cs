@@ -158,13 +158,14 @@ public partial class GameServer
 	}
 
 	/// <summary>
-	/// Takes the client's tmp file as the player's state: money, items, tutorial counters, duck
-	/// feeding and care, egg care. Returns the tmp money, or null without one.
+	/// Takes the client's tmp file as the player's state: money, items, duck feeding and care, egg
+	/// care. Returns the tmp money, or null without one.
 	///
 	/// Money: the server also changes money (draw, sell, awards), and the client may send a tmp file
 	/// written before it applied the change (the sell credit is added after the tmp is saved).
 	/// SyncBase is the tmp money that stands for the stored money: a tmp still showing it brings
-	/// nothing new; any other value is the client's newer money.
+	/// nothing new. The phone only spends money, so any other value is taken only when it is not
+	/// above the stored money.
 	/// </summary>
 	int? mergeTmp(Player p, string tmp)
 	{
@@ -176,13 +177,11 @@ public partial class GameServer
 		int m;
 		if (hasTag(bl, "m") && int.TryParse(tagText(bl, "m"), out m))
 		{
-			if (p.SyncBase != m) { p.Money = m; }
+			if (p.SyncBase != m && m <= p.Money) { p.Money = m; }
 			reported = m;
 		}
 		int[] items;
 		if (hasTag(bl, "i") && ints(tagFields(bl, "i"), 9, out items)) { p.Items = items; }
-		int[] tut;
-		if (hasTag(bl, "tut") && ints(tagFields(bl, "tut"), 3, out tut)) { p.Tut = tut; }
 
 		foreach (string r in records(tagText(tmp, "tds")))
 		{
@@ -497,13 +496,13 @@ public partial class GameServer
 	}
 
 	/// <summary>
-	/// Money, sales income and atlas (distinct types sold) boards: [r100] the places around the
+	/// Money, ducks sold and atlas (distinct types sold) boards: [r100] the places around the
 	/// player, [s100] the top 100; records "isMe;place;name;score" separated by '|', each wrapped.
 	/// </summary>
 	string rank(Player me)
 	{
 		return "[rank]" + board(me, "money", p => p.Money)
-			+ board(me, "sell", p => p.Sales.Sum(s => (long)s.Price))
+			+ board(me, "sell", p => p.Sales.Count)
 			+ board(me, "collect", p => p.Sales.Select(s => s.Product).Distinct().Count()) + "[/rank]";
 	}
 

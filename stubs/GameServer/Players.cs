@@ -77,7 +77,6 @@ public partial class GameServer
 		// The [m] value of the client's tmp file that matches Money (see mergeTmp); null = none yet.
 		public int? SyncBase;
 		public int[] Items = new int[9];
-		public int[] Tut = new int[3];
 		// Set once the first login reply has been served: the tutorial flag is 1 from then on.
 		public bool FirstLoginServed;
 		public List<DuckRec> Ducks = new List<DuckRec>();
@@ -103,7 +102,7 @@ public partial class GameServer
 			foreach (Player p in Players)
 			{
 				line(sb, "player", p.Id, p.Key, p.Name, p.TransferCode, p.Created, p.LastLogin, p.Money.ToString(),
-					p.SyncBase.HasValue ? p.SyncBase.Value.ToString() : "-", join(p.Items), join(p.Tut),
+					p.SyncBase.HasValue ? p.SyncBase.Value.ToString() : "-", join(p.Items),
 					b(p.FirstLoginServed), p.LastAwardDay == string.Empty ? "-" : p.LastAwardDay);
 				foreach (DuckRec d in p.Ducks) { line(sb, "duck", p.Id, d.record()); }
 				foreach (EggRec e in p.Eggs) { line(sb, "egg", p.Id, e.record()); }
@@ -123,16 +122,16 @@ public partial class GameServer
 			{
 				string[] f = l.Split('\t');
 				if (l.StartsWith("#") || f.Length < 3) { continue; }
-				if (f[0] == "player" && f.Length >= 13)
+				if (f[0] == "player" && f.Length >= 12)
 				{
 					Player p = new Player();
 					p.Id = f[1]; p.Key = f[2]; p.Name = f[3]; p.TransferCode = f[4]; p.Created = f[5]; p.LastLogin = f[6];
 					int.TryParse(f[7], out p.Money);
 					int sb;
 					if (int.TryParse(f[8], out sb)) { p.SyncBase = sb; }
-					ints(f[9], p.Items); ints(f[10], p.Tut);
-					p.FirstLoginServed = f[11] == "1";
-					p.LastAwardDay = f[12] == "-" ? string.Empty : f[12];
+					ints(f[9], p.Items);
+					p.FirstLoginServed = f[10] == "1";
+					p.LastAwardDay = f[11] == "-" ? string.Empty : f[11];
 					s.Players.Add(p);
 					continue;
 				}

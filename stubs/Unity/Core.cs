@@ -223,7 +223,6 @@ namespace UnityEngine
 	{
 		public static float time { get; internal set; }
 		public static float deltaTime { get { return Engine.FrameStep; } }
-		public static float fixedDeltaTime { get { return Engine.FrameStep; } }
 		public static int frameCount { get; internal set; }
 	}
 
@@ -440,7 +439,7 @@ namespace UnityEngine
 			catch (TargetInvocationException ex) { report(ex.InnerException); }
 		}
 
-		internal static void report(Exception ex)
+		public static void report(Exception ex)
 		{
 			Errors.Add(ex);
 			Console.Error.WriteLine("[exception] " + ex);
@@ -595,7 +594,7 @@ namespace UnityEngine
 				foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
 					bool engineField = t.Assembly == typeof(Engine).Assembly;
-					if (!engineField && !f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
+					if (!engineField && !f.IsPublic) continue;
 					if (typeof(Delegate).IsAssignableFrom(f.FieldType) && !engineField) continue;
 					if (typeof(Coroutine).IsAssignableFrom(f.FieldType) || typeof(IEnumerator).IsAssignableFrom(f.FieldType)) continue;
 					object v = f.GetValue(src);
@@ -629,9 +628,6 @@ namespace UnityEngine
 
 	/// <summary>Marks the widgets, tweens and animators a placeholder makes when asked for them.</summary>
 	public interface IMadeOnDemand { }
-
-	[AttributeUsage(AttributeTargets.Field)]
-	public sealed class SerializeField : Attribute { }
 
 	[AttributeUsage(AttributeTargets.Class)]
 	public sealed class RequireComponent : Attribute { public RequireComponent(Type t) { } }

@@ -104,7 +104,6 @@ namespace UnityEngine
 
 		public Color32[] GetPixels32() { return (Color32[])pixels.Clone(); }
 		public void SetPixels32(Color32[] colors) { pixels = (Color32[])colors.Clone(); }
-		public void SetPixel(int x, int y, Color color) { pixels[y * width + x] = color; }
 		public void Apply() { }
 
 		/// <summary>Decodes a PNG or JPG; on bad data it answers false and keeps the texture as it was.</summary>
@@ -193,7 +192,6 @@ namespace UnityEngine
 			return true;
 		}
 
-		public bool didUpdateThisFrame { get { return grab(); } }
 		public override int width { get { grab(); return base.width == 0 ? 16 : base.width; } protected set { base.width = value; } }
 		public override int height { get { grab(); return base.height == 0 ? 16 : base.height; } protected set { base.height = value; } }
 		public Color32[] GetPixels32() { return grab() ? (Color32[])frame.Clone() : new Color32[width * height]; }

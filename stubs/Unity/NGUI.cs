@@ -178,7 +178,6 @@ public abstract class UITweener : MonoBehaviour, IMadeOnDemand
 	public enum Style { Once, Loop, PingPong }
 	public Style style = Style.Once;
 	public float duration = 1f;
-	public float delay;
 	public List<EventDelegate> onFinished = new List<EventDelegate>();
 	public float mFactor;
 	public float mDirection = 1f;

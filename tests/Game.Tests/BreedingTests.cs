@@ -216,9 +216,11 @@ public class BreedingTests : FarmPlayerTest
 	{
 		ZXing.Common.BitMatrix m = new ZXing.QrCode.QRCodeWriter().encode(text, ZXing.BarcodeFormat.QR_CODE, 200, 200);
 		Texture2D tex = new Texture2D(m.Width, m.Height);
+		Color32[] pixels = new Color32[m.Width * m.Height];
 		for (int y = 0; y < m.Height; y++)
 			for (int x = 0; x < m.Width; x++)
-				tex.SetPixel(x, y, m[x, y] ? Color.black : Color.white);
+				pixels[y * m.Width + x] = m[x, y] ? new Color32(0, 0, 0, 255) : new Color32(255, 255, 255, 255);
+		tex.SetPixels32(pixels);
 		tex.Apply();
 		return tex.EncodeToPNG();
 	}

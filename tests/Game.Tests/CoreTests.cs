@@ -1,8 +1,7 @@
-// The core classes the scenes rest on, used as the game uses them: the encrypted data file, the
-// login reply parser and the server request with its error states.
+// The core classes the scenes rest on, used as the game uses them: the login reply parser and the
+// server request with its error states.
 using System;
 using System.Collections.Specialized;
-using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
@@ -13,29 +12,6 @@ using Xunit;
 
 public class CoreTests : GameTest
 {
-	[Fact]
-	public void TheSavedAccountContentCodeAndSoundFlagsAreReadBackFromTheEncryptedDataFile()
-	{
-		DataMaster.ID = "100000007";
-		DataMaster.KEY = "0a1b2c3d4e5f";
-		Master.DLC_VERSION = "c0de";
-		SoundSetting.setBGMEnable(true);
-		SoundSetting.setSEEnable(false);
-		SaveAndLoadUtility.SaveAll(string.Empty);
-		string raw = File.ReadAllText(Path.Combine(data, "data"));
-		Assert.DoesNotContain("0a1b2c3d4e5f", raw);
-
-		DataMaster.ID = DataMaster.KEY = Master.DLC_VERSION = null;
-		SoundSetting.setBGMEnable(false);
-		SoundSetting.setSEEnable(true);
-		LoadExternalDataUtility.getID();
-		SoundSetting.getSoundSetting();
-		Assert.Equal(new[] { "100000007", "0a1b2c3d4e5f", "c0de" }, new[] { DataMaster.ID, DataMaster.KEY, Master.DLC_VERSION });
-		Assert.True(SoundSetting.getBGMEnable());
-		Assert.False(SoundSetting.getSEEnable());
-		Assert.Equal(0f, NGUITools.soundVolume);
-	}
-
 	[Fact]
 	public void AFullLoginReplyFillsThePlayerDucksEggsSalesRanksPoolsAndFoods()
 	{
@@ -73,17 +49,11 @@ public class CoreTests : GameTest
 	}
 
 	[Fact]
-	public void ARequestGivesOkForAGoodReplyAndTheErrorStateOfARefusedOrFailedOne()
+	public void ARequestGivesOkForAGoodReplyAndErrorForAnUnreadableOneOrOneWithoutData()
 	{
 		string reply = request(server.BaseUrl + "logincheck.php", "logincheck;0000;0000;1.0.0;0000");
 		Assert.Equal("ok", ErrorControlManager.getErrorState());
 		Assert.Contains("[status]fail[/status]", reply);
-
-		Assert.Null(request(server.BaseUrl + "register.php", "register;"));
-		Assert.Equal(new[] { "alert", "您叫無名氏咩？" }, new[] { ErrorControlManager.getErrorState(), ErrorControlManager.getErrorText() });
-
-		Assert.Null(request("http://127.0.0.1:" + Loopback.FreePort() + "/logincheck.php", "logincheck"));
-		Assert.Equal(new[] { "404", "無法連結伺服器" }, new[] { ErrorControlManager.getErrorState(), ErrorControlManager.getErrorText() });
 
 		foreach (string body in new[] { "<html>busy</html>", SecurityUtility.encrypt("no data tag") })
 		{

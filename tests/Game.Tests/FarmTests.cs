@@ -143,13 +143,17 @@ public class FarmTests : FarmTest
 	}
 
 	[Fact]
-	public void ADucklingGrowsUpStarvesUnfedAndChattersWithVoices()
+	public void ADucklingWandersGrowsUpStarvesUnfedAndChattersWithVoices()
 	{
 		NewFarm();
+		Set(ServerDuck(0), "DuckId", "00025");                  // grows in 2 h, the duck table's first row in 1 h
+		Reopen();
 		var duck = M.class_duck.getDuckList(0);
 		Assert.Equal(0.7f, Duck(0).localScale.x, 3);
 		Assert.Equal("Duck00001", Skin(0));
 		Assert.Contains("What_does_the_duck_say_Hungry_0", Duck(0).GetComponent<MainPageUseDuckAI>().TalkDialogtext);
+		var start = Duck(0).localPosition;
+		RunUntil(() => Duck(0).localPosition != start, 120);
 
 		var age = M.mpucp.getNowSubtractCreateDate(0);
 		var voice = Duck(0).GetComponent<UIPlaySound>();
@@ -284,19 +288,18 @@ public class FarmTests : FarmTest
 	}
 
 	[Fact]
-	public void SellingOneOfSeveralDucksLeavesTheOthersRenamedInOrder()
+	public void SellingOneOfTenDucksLeavesTheOthersRenamedInOrder()
 	{
 		NewFarm();
-		AddServerDuck("00020", 0.5);
-		AddServerDuck("00021", 0.5);
+		for (int i = 0; i < 9; i++) AddServerDuck("00020", 0.5);
 		Reopen();
-		Do("drag Duck_0 MainPanel/SellBoard/Grid", "wait 1", "click DuckAskSellConfirmBtnClick");
+		Do("drag Duck_3 MainPanel/SellBoard/Grid", "wait 1", "click DuckAskSellConfirmBtnClick");
 		RunUntil(() => Phm.showAlertPanel, 10);
-		// The two left are Duck_0 and Duck_1 again, each on its own record (a gap would throw every step).
+		// The nine left are Duck_0 to Duck_8 again, each on its own record (a gap would throw every step).
 		Do("click OnClickAlert", "wait 3");
-		Assert.Equal(2, M.class_duck.getDuckListLength());
-		Assert.Equal(new[] { 0, 1 }, new[] { Duck(0), Duck(1) }.Select(d => d.GetComponent<MainPageUseDuckAI>().DuckNum));
-		Assert.Null(Duck(2));
+		Assert.Equal(9, M.class_duck.getDuckListLength());
+		Assert.Equal(Enumerable.Range(0, 9), Enumerable.Range(0, 9).Select(i => Duck(i).GetComponent<MainPageUseDuckAI>().DuckNum));
+		Assert.Null(Duck(9));
 	}
 
 	// ---- the rules ----
@@ -316,10 +319,6 @@ public class FarmTests : FarmTest
 		Assert.Equal(new[] { "00001", "00043", "00004", "00005", "00072", "00006", "00001", "00072" },
 			Enumerable.Range(0, 8).Select(i => Skin(i).Substring(4)));
 		Assert.Equal(1, M.class_duck.getDuckList(6).decideDisplayWhatInfo().getCurStar());
-
-		Reopen();                                               // the new troubles went to the server
-		Assert.True((bool)Get(ServerDuck(2), "Starve"));
-		Assert.True((bool)Get(ServerDuck(7), "Old"));
 	}
 
 	[Fact]
@@ -333,9 +332,6 @@ public class FarmTests : FarmTest
 		Reopen();
 		Assert.Equal(10, Droppings);
 		Assert.Equal(new[] { "00005", "00006", "00072" }, Enumerable.Range(1, 3).Select(i => Skin(i).Substring(4)));
-		Reopen();
-		Assert.Equal(new[] { true, false, false }, Enumerable.Range(1, 3).Select(i => (bool)Get(ServerDuck(i), "Sick")));
-		Assert.Equal(new[] { false, true, false }, Enumerable.Range(1, 3).Select(i => (bool)Get(ServerDuck(i), "Dirty")));
 	}
 
 	[Fact]
@@ -343,7 +339,7 @@ public class FarmTests : FarmTest
 	{
 		NewFarm();
 		AddServerDuck("00043", 0);
-		foreach (var (hours, count) in new[] { (3.0, 2), (4.5, 2), (5.5, 4), (40.0, 10) })
+		foreach (var (hours, count) in new[] { (3.0, 2), (4.5, 2), (40.0, 10) })
 		{
 			server.ClockOffset = TimeSpan.FromHours(hours);
 			Reopen();

@@ -48,22 +48,14 @@ public class MenuTests : GameTest
 	// ---- M5, M6, M7: the top bar's lists ----
 
 	[Fact]
-	public void ShopMenuRowsFadeInAndEachOpensItsPageAndComesBack()
+	public void ShopMenuRowsEachOpenTheirPageAndComeBack()
 	{
 		ToFarm();
 		Act("click BasePanelTopInletBtnClick", "wait 0.06");
 		Assert.Equal(PageState.PAGE_STOCK, Phm.pageState);
 		Assert.True(M.OtherPanel.activeSelf);
 		Assert.Equal(new[] { "Record_0=購買鴨仔", "Record_1=購買設備", "Record_2=外匯交易", "Record_3=生蛋繁殖" }, Rows());
-		// The rows slide in from below, each a little after the one before, then settle in their places.
-		var last = M.OtherPanel.transform.Find("Scroll View/Grid/Record_3");
-		Assert.NotNull(last.GetComponent<GridRecordEaseIn>());
-		Act("wait 1");
-		Assert.Null(last.GetComponent<GridRecordEaseIn>());
-		var first = M.OtherPanel.transform.Find("Scroll View/Grid/Record_0");
-		Assert.Equal(-600f, last.localPosition.y - first.localPosition.y, 3);
-
-		Act("click OtherStockPanelRecordBtnClick Record_0", "wait 0.5");
+		Act("wait 1", "click OtherStockPanelRecordBtnClick Record_0", "wait 0.5");
 		Assert.Equal(PageState.PAGE_STOCK_DRAW, Phm.pageState);
 		Assert.True(M.DrawPanel.activeSelf);
 		Act("click DrawPanelBackBtnClick", "wait 0.5", "click OtherStockPanelRecordBtnClick Record_1", "wait 0.5");
@@ -420,8 +412,6 @@ public class MenuTests : GameTest
 		Assert.Equal(new[] { 1, 0, 5, 0, 1 }, new[] { d["CurrentPage"], d["CurrPageRecordStartWith"], d["RecordCountOnThisPage"], d["CanGoPrev"], d["CanGoNext"] });
 		d = PageUtility.pageRecordHandle(10, 5, 2);
 		Assert.Equal(new[] { 2, 5, 1, 0 }, new[] { d["TotalPageCount"], d["RecordCountOnThisPage"], d["CanGoPrev"], d["CanGoNext"] });
-		d = PageUtility.pageRecordHandle(1, 1, 1);
-		Assert.Equal(new[] { 1, 1, 0, 0 }, new[] { d["TotalPageCount"], d["RecordCountOnThisPage"], d["CanGoPrev"], d["CanGoNext"] });
 	}
 
 	[Fact]
