@@ -21,7 +21,7 @@ public static class ErrorControlManager {
 	/// </summary>
 	public static bool CheckError(string wwwError, string reply) {
 		if (!string.IsNullOrEmpty(wwwError)) {
-			setError("404", getLangText("error_cant_connent"));
+			setError("404", LanguageSetting.getString("error_cant_connent"));
 			return true;
 		}
 		if (SplitUtility.isTagExist(reply, "error")) {
@@ -34,7 +34,7 @@ public static class ErrorControlManager {
 			return true;
 		}
 		if (!SplitUtility.isTagExist(reply, "data")) {
-			setError("error", getLangText("error_cant_connent"));
+			setError("error", LanguageSetting.getString("error_cant_connent"));
 			return true;
 		}
 		setError("ok", string.Empty);
@@ -43,7 +43,7 @@ public static class ErrorControlManager {
 
 	// The reply could not be decrypted.
 	public static void setRetrieveError() {
-		setError("error", getLangText("error_cant_connent"));
+		setError("error", LanguageSetting.getString("error_cant_connent"));
 	}
 
 	public static string getErrorState() {
@@ -58,9 +58,5 @@ public static class ErrorControlManager {
 	private static void setError(string state, string text) {
 		errorState = state == null ? string.Empty : state;
 		errorText = text == null ? string.Empty : text;
-	}
-
-	private static string getLangText(string key) {
-		return LanguageSetting.getString(key);
 	}
 }

@@ -12,7 +12,7 @@ public class MainPageUseGrowingDuckDetailShow : MonoBehaviour {
 	public PageHandleMaster phm;
 	public GameObject targetPanel;
 
-	private int RequestingIndex = -1;
+	private int RequestingIndex;
 	// Picked once per opening, so the hunger message does not change every frame.
 	private int FeedMessageRnd = 0;
 
@@ -36,7 +36,7 @@ public class MainPageUseGrowingDuckDetailShow : MonoBehaviour {
 
 	// The age and hunger timers run on, so the values are refreshed while the panel is open.
 	void Update () {
-		if (targetPanel != null && targetPanel.activeSelf && RequestingIndex >= 0) {
+		if (targetPanel.activeSelf) {
 			custom (RequestingIndex);
 		}
 	}
@@ -114,7 +114,6 @@ public class MainPageUseGrowingDuckDetailShow : MonoBehaviour {
 
 	public void finish(){
 		if (targetPanel.activeSelf) {
-			RequestingIndex = -1;
 			phm.fadePanel (phm.FadeMiddlePanel, "out");
 			targetPanel.SetActive (false);
 			gfc.setBlockPanel (false);

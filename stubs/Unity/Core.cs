@@ -489,7 +489,6 @@ namespace UnityEngine
 			object w = c.waitingOn;
 			if (w is Coroutine other) return other.done;
 			if (w is WaitForSeconds) return Time.time >= c.resumeTime - FrameStep / 4;
-			if (w is WWW www) return www.isDone && Time.frameCount > c.yieldFrame;
 			return Time.frameCount > c.yieldFrame;
 		}
 

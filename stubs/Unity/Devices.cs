@@ -259,7 +259,6 @@ namespace UnityEngine
 		public string error { get; private set; }
 		public byte[] bytes { get; private set; } = new byte[0];
 		public string text { get { return Encoding.UTF8.GetString(bytes); } }
-		public bool isDone { get { return true; } }
 		readonly string url;
 
 		public WWW(string url) : this(url, null) { }
