@@ -105,6 +105,10 @@ public class DuckBasicData{
 		return this.DuckAtlas;
 	}
 	
+	public void resetDuckAtlas(){
+		DuckAtlas = new DuckAtlasData();
+	}
+	
 	public string getDuckUuid(){
 		return this.DuckUuid;
 	}

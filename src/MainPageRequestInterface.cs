@@ -229,15 +229,15 @@ public class MainPageRequestInterface : MonoBehaviour
                 if (srs.Length > 0)
                 {
                     gfc.class_srl.clearRecordList();
+                    for (int i = 0; i < DataMaster.DuckBasicDetail.getBasicDataListLength(); i++) { DataMaster.DuckBasicDetail.getBasicDataList(i).resetDuckAtlas(); }
                     for (int k = 0; k < srs.Length; k++)
                     {
                         string[] spawn = SplitUtility.GetStringListFrom(srs[k], "sr");
                         SellRecord temp_record = new SellRecord(spawn[0], spawn[1], spawn[2], spawn[3]);
                         gfc.class_srl.addRecordList(temp_record);
 
-                        // Sale statistics are added to the matching atlas on every parse without
-                        // being reset. Repeating the same records on later logins may count them
-                        // again.
+                        // Sale statistics are counted into the matching atlas from zero on every
+                        // parse, as the record list is.
                         for (int i = 0; i < DataMaster.DuckBasicDetail.getBasicDataListLength(); i++)
                         {
                             if (spawn[0].Equals(DataMaster.DuckBasicDetail.getBasicDataList(i).getDuckUuid()))

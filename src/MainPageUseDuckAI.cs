@@ -94,14 +94,18 @@ public class MainPageUseDuckAI : MonoBehaviour
 	}
 	
 	private void TrapDuck(){
-		// Only the position is clamped on x, but NextX is left outside the range, so the duck
-		// keeps being pulled back to the edge until a new target is chosen.
-		if(NextX > gfc.H_MovementRangeMax){	transform.localPosition = new Vector3((int)(gfc.H_MovementRangeMax), (int)(transform.localPosition.y), (int)(transform.localPosition.y)); }
-		if(NextX < gfc.H_MovementRangeMin){	transform.localPosition = new Vector3((int)(gfc.H_MovementRangeMin), (int)(transform.localPosition.y), (int)(transform.localPosition.y)); }
+		if(NextX > gfc.H_MovementRangeMax){
+			transform.localPosition = new Vector3((int)(gfc.H_MovementRangeMax), (int)(transform.localPosition.y), (int)(transform.localPosition.y));
+			// The target is also moved 5 units inside the edge so the clamp stops firing on the
+			// next step.
+			NextX = gfc.H_MovementRangeMax-5;
+		}
+		if(NextX < gfc.H_MovementRangeMin){
+			transform.localPosition = new Vector3((int)(gfc.H_MovementRangeMin), (int)(transform.localPosition.y), (int)(transform.localPosition.y));
+			NextX = gfc.H_MovementRangeMin+5;
+		}
 		if(NextY > gfc.V_MovementRangeMax){
 			transform.localPosition = new Vector3((int)(transform.localPosition.x), (int)(gfc.V_MovementRangeMax), (int)(transform.localPosition.y));
-			// On y the target is also moved 5 units inside the edge so the clamp stops firing on
-			// the next step.
 			NextY = gfc.V_MovementRangeMax-5;
 		}
 		if(NextY < gfc.V_MovementRangeMin){

@@ -119,9 +119,9 @@ public class MainPageUseEggPanelShow : MonoBehaviour
 		{
 			targetPanel.transform.Find("TopPanel/TopBgSprite/TipsLabel").GetComponent<UILabel>().text = 
 				LanguageSetting.getString("main_page_egg_panel_tips_text_"+TipsContentCount);
-			// Sentences 0 to 7 are shown, each for 3 seconds; the last one stays because no new
+			// Sentences 0 to 6 are shown, each for 3 seconds; the last one stays because no new
 			// timer is added after it.
-			if(TipsContentCount < TipsContentTotalSentence)
+			if(TipsContentCount < TipsContentTotalSentence - 1)
 			{
 				targetPanel.transform.Find("TopPanel/TopBgSprite/TipsLabel").gameObject.AddComponent<TimeCountDownUtility>().init(3, new Action(UpdateTipsContent));
 				TipsContentCount++;
@@ -253,7 +253,7 @@ public class MainPageUseEggPanelShow : MonoBehaviour
 			// Remaps the remaining time from the full incubation span (in seconds) down to 0 onto
 			// a tween duration of 1.0 down to 0.1, so the egg rocks faster as hatching nears.
 			targetPanel.transform.Find("TableSprite/EggContainer").GetComponent<TweenRotation>().duration =
-				ConverterUtility.Remap(minus, 
+				ConverterUtility.Remap(-minus, 
 					DataMaster.EGG_INCUBATE_REQUIRE_MINUTE * 60, 
 					0, 
 					EGG_SHAKE_FACTOR_MIN, EGG_SHAKE_FACTOR_MAX);

@@ -9,6 +9,7 @@ public class FarmEggTests : FarmTest
 {
 	Transform Egg(string path) { return M.EggPanel.transform.Find(path); }
 	string EggLabel(string path) { return Egg(path).GetComponent<UILabel>().text; }
+	float Shake { get { return Egg("TableSprite/EggContainer").GetComponent<TweenRotation>().duration; } }
 	string SlotState(int k) { return EggLabel("BottomPanel/ItemBoardPanel/ItemBoard/EggItemSlot_" + k + "/StateLabel"); }
 
 	/// <summary>A player with a duck and an egg laid the given minutes ago; the egg items as given.</summary>
@@ -41,8 +42,12 @@ public class FarmEggTests : FarmTest
 		Assert.Equal("與Amy生下的蛋", EggLabel("BottomPanel/BottomBgSprite/Label"));
 		Assert.Matches("^預計孵蛋時間: 02:5[0-9]$", EggLabel("TopPanel/TopBgSprite/TimeLabel"));
 		Assert.Equal(Text("main_page_egg_panel_tips_text_0"), EggLabel("TopPanel/TopBgSprite/TipsLabel"));
+		Assert.InRange(Shake, 0.9f, 1.0f);
 		Do("wait 3");
 		Assert.Equal(Text("main_page_egg_panel_tips_text_1"), EggLabel("TopPanel/TopBgSprite/TipsLabel"));
+		// The last tip stays.
+		Do("wait 24");
+		Assert.Equal(Text("main_page_egg_panel_tips_text_6"), EggLabel("TopPanel/TopBgSprite/TipsLabel"));
 
 		Do("click BasePanelTopMainFarmBtnClick");
 		Assert.Equal(1, Phm.pageState);
@@ -52,6 +57,8 @@ public class FarmEggTests : FarmTest
 		Reopen();
 		OpenEgg();
 		Assert.Matches("^預計孵蛋時間: 01:5[0-9]$", EggLabel("TopPanel/TopBgSprite/TimeLabel"));
+		// The egg rocks faster as hatching nears: 2 of 3 minutes left.
+		Assert.InRange(Shake, 0.6f, 0.7f);
 	}
 
 	[Fact]

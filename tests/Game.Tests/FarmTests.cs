@@ -180,13 +180,20 @@ public class FarmTests : FarmTest
 	}
 
 	[Fact]
-	public void ADraggedDuckStaysWhereItIsPutDown()
+	public void ADraggedDuckStaysWhereItIsPutDownAndWalksOnFromTheFarmsSide()
 	{
 		NewFarm();
 		Do("wait 0.1");
 		Assert.NotEqual(Vector3.zero, Duck(0).localPosition);
 		Do("drag Duck_0 DuckPanel");
 		Assert.Equal(Vector3.zero, Duck(0).localPosition);
+
+		// Put down past the wander area's side (x ±250), where the drag area (x ±290) lets a finger leave it.
+		var ai = Duck(0).GetComponent<MainPageUseDuckAI>();
+		Duck(0).localPosition = new Vector3(270, 0, 0);
+		ai.OnDrag();
+		ai.OffDrag();
+		RunUntil(() => Duck(0).localPosition.x < 200, 120);
 	}
 
 	[Fact]

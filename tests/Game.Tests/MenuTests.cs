@@ -4,7 +4,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-public class MenuTests : GameTest
+public class MenuTests : FarmTest
 {
 
 	/// <summary>A new player on the farm after tutorial 0 (5000 money, the one duck it drew).</summary>
@@ -251,9 +251,13 @@ public class MenuTests : GameTest
 	// ---- M28-M37: the records and the other menu's pages ----
 
 	[Fact]
-	public void AtlasCountsASoldDuckShowsItsDetailsAndTurnsPages()
+	public void AtlasCountsTwoSalesOfOneKindOnceEachShowsTheDetailsAndTurnsPages()
 	{
 		ToFarm();
+		// Two ducks of one kind sold in one session.
+		AddServerDuck((string)Get(ServerDuck(0), "DuckId"), 0.5);
+		Reopen();
+		SellDuck();
 		SellDuck();
 		Act("click BasePanelTopRecordBtnClick", "wait 0.5", "click OtherRecordPanelRecordBtnClick Record_0", "wait 0.5");
 		Assert.Equal("完成1/72", Text(M.AtlasPanel, "QuanLabel"));
@@ -266,8 +270,9 @@ public class MenuTests : GameTest
 		Act("click AtlasClickShowDetail 0", "wait 1");
 		Assert.True(M.DuckDetailPanel.activeSelf);
 		Assert.Equal("普通鴨", Text(M.DuckDetailPanel, "FadeUsePanel/NameLabel"));
-		SellRecord sale = M.class_srl.getRecordList(0);
-		Assert.EndsWith("\n1\n" + sale.getSoldPrice() + "\n" + sale.getSoldWeight() + "g", Text(M.DuckDetailPanel, "FadeUsePanel/ResLabel"));
+		var sales = Enumerable.Range(0, 2).Select(i => M.class_srl.getRecordList(i)).ToArray();
+		Assert.EndsWith("\n2\n" + sales.Max(r => int.Parse(r.getSoldPrice())) + "\n" + sales.Max(r => int.Parse(r.getSoldWeight())) + "g",
+			Text(M.DuckDetailPanel, "FadeUsePanel/ResLabel"));
 		Act("click MainPageUseAtlasDuckDetailShow.finish");
 		Assert.False(M.DuckDetailPanel.activeSelf);
 
