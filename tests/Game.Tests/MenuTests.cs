@@ -12,7 +12,7 @@ public class MenuTests : FarmTest
 	{
 		NewFarm();
 		Assert.False(M.GotDuckPanel.activeSelf);
-		Assert.Equal(5000, DataMaster.PlayerData.getMoney());
+		Assert.Equal(5000, Money);
 	}
 
 	/// <summary>Host commands that must all be taken (no "!" line).</summary>
@@ -167,11 +167,11 @@ public class MenuTests : FarmTest
 		Act("click OnClickAlert", "click DrawPanelRecordBtnClick RecordSprite_0", "wait 0.5");
 		Assert.Equal("金錢不足，無法購買", AlertText());
 		Assert.False(M.GotDuckPanel.activeSelf);
-		Assert.Equal(1000, DataMaster.PlayerData.getMoney());
+		Assert.Equal(1000, Money);
 
 		Act("click OnClickAlert", "click BasePanelTopMainFarmBtnClick", "wait 0.5");
 		for (int i = 0; i < 5; i++) Assert.NotNull(M.DuckPanel.transform.Find("Duck_" + i).GetComponent<MainPageUseDuckAI>());
-		Assert.Equal("1000", Text(M.MainPanel, "MoneyQuanLabel"));
+		Assert.Equal("1000", MainLabel("MoneyQuanLabel"));
 	}
 
 	[Fact]
@@ -188,19 +188,19 @@ public class MenuTests : FarmTest
 		Assert.Equal("您現在擁有1件同類物件，要使用$300購買嗎？", Text(Phm.ConfirmPanel, "Button/Label"));
 		Act("click OnClickConfirmNo", "wait 0.1");
 		Assert.True(Phm.checkNoSituation());
-		Assert.Equal(5000, DataMaster.PlayerData.getMoney());
+		Assert.Equal(5000, Money);
 
 		Act("click BuyItemPanelRecordBtnClick RecordSprite_1", "click OnClickConfirmYes", "wait 0.1");
 		Assert.Equal("多謝惠顧", AlertText());
 		Act("click OnClickAlert");
-		Assert.Equal(4700, DataMaster.PlayerData.getMoney());
+		Assert.Equal(4700, Money);
 		Assert.Equal(2, DataMaster.PlayerData.getItemSlot(1));
-		Assert.Equal("2", Text(M.MainPanel, "ItemBoard/ItemSlot_1/Label"));
+		Assert.Equal("2", MainLabel("ItemBoard/ItemSlot_1/Label"));
 
 		// The extra duck place raises the hold limit.
 		Act("click BuyItemPanelRecordBtnClick RecordSprite_0", "click OnClickConfirmYes", "wait 0.1", "click OnClickAlert");
 		Assert.Equal(6, DataMaster.PlayerData.getHoldLimit());
-		Assert.Equal(3700, DataMaster.PlayerData.getMoney());
+		Assert.Equal(3700, Money);
 
 		// The egg items: slots 5-8.
 		Act("click BuyItemPanelNextBtnClick", "wait 0.1");
@@ -209,13 +209,13 @@ public class MenuTests : FarmTest
 		Assert.False(M.BuyItemPanel.transform.Find("Scroll View/Grid/RecordSprite_4").gameObject.activeSelf);
 		Act("click BuyItemPanelRecordBtnClick RecordSprite_1", "click OnClickConfirmYes", "wait 0.1", "click OnClickAlert");
 		Assert.Equal(2, DataMaster.PlayerData.getItemSlot(6));
-		Assert.Equal(3600, DataMaster.PlayerData.getMoney());
-		Assert.Equal("金錢:", Text(M.MainPanel, "MoneyTypeLabel"));
-		Assert.Equal("3600", Text(M.MainPanel, "MoneyQuanLabel"));
+		Assert.Equal(3600, Money);
+		Assert.Equal("金錢:", MainLabel("MoneyTypeLabel"));
+		Assert.Equal("3600", MainLabel("MoneyQuanLabel"));
 
 		// The purchase is the player's state on the server too: a new run of the app keeps it.
 		Reopen();
-		Assert.Equal(3600, DataMaster.PlayerData.getMoney());
+		Assert.Equal(3600, Money);
 		Assert.Equal(6, DataMaster.PlayerData.getHoldLimit());
 		Assert.Equal(2, DataMaster.PlayerData.getItemSlot(6));
 	}
@@ -232,7 +232,7 @@ public class MenuTests : FarmTest
 		Act("click PurchasePanelRecordBtnClick RecordSprite_1", "wait 0.5");
 		Assert.Equal("購買取消", AlertText());
 		Act("click OnClickAlert");
-		Assert.Equal(5000, DataMaster.PlayerData.getMoney());
+		Assert.Equal(5000, Money);
 
 		try
 		{
@@ -243,8 +243,8 @@ public class MenuTests : FarmTest
 		finally { Soomla.SoomlaStore.answerPaidForTest(false); }
 		Assert.Equal("未能核實今次購買，交易未有完成", AlertText());
 		Act("click OnClickAlert", "wait 0.5");
-		Assert.Equal(5000, DataMaster.PlayerData.getMoney());
-		Assert.Equal("5000", Text(M.MainPanel, "MoneyQuanLabel"));
+		Assert.Equal(5000, Money);
+		Assert.Equal("5000", MainLabel("MoneyQuanLabel"));
 		Assert.Equal(PageState.PAGE_PURCHASE, Phm.pageState);
 	}
 
@@ -433,7 +433,7 @@ public class MenuTests : FarmTest
 
 		Act("click BuyItemPanelRecordBtnClick RecordSprite_0", "click OnClickConfirmYes", "wait 0.1", "click OnClickAlert");
 		Assert.Equal(20, DataMaster.PlayerData.getHoldLimit());
-		Assert.Equal(0, DataMaster.PlayerData.getMoney());
+		Assert.Equal(0, Money);
 		Act("click BuyItemPanelRecordBtnClick RecordSprite_0");
 		Assert.Equal("養鴨數量已達上限", AlertText());
 		Act("click OnClickAlert", "click BuyItemPanelRecordBtnClick RecordSprite_1");
