@@ -87,7 +87,7 @@ public static class ConverterUtility {
                     if (minutes < ConfigSetting.MINUTES_DETERMINE_ONLINE)
                         return "[" + online_text_color + "]" + reserve_word + LanguageSetting.getString("STATUS_ONLINE") + "[-]";
                     else
-                        return "[" + online_text_color + "]" + reserve_word + minutes + LanguageSetting.getString("DATE_MINUTE") + LanguageSetting.getString("TEXT_BEFORE")  + "[-]";
+                        return "[" + offline_text_color + "]" + reserve_word + minutes + LanguageSetting.getString("DATE_MINUTE") + LanguageSetting.getString("TEXT_BEFORE")  + "[-]";
                 }
             }
         }

@@ -173,6 +173,7 @@ public static class LoadWWWUtility
 		else{
 			result(tmp);
 		}
+        w.Dispose();
 		finish=true;
 	}
 }

@@ -299,8 +299,12 @@ public class LoginUseCheckDLC : MonoBehaviour
 
             if ( ! existInNewList )
             {
-                // Local files absent from the server list are deleted, even in folders that stay.
-                File.Delete(SaveAndLoadUtility.pathForFileSteamUse(oldFileList[a, 0] + "/" + oldFileList[a, 1]));
+                // Local files absent from the server list are deleted, even in folders that stay;
+                // those in folders that folderHandler removed are already gone.
+                if (File.Exists(SaveAndLoadUtility.pathForFileSteamUse(oldFileList[a, 0] + "/" + oldFileList[a, 1])))
+                {
+                    File.Delete(SaveAndLoadUtility.pathForFileSteamUse(oldFileList[a, 0] + "/" + oldFileList[a, 1]));
+                }
             }
         }
     }

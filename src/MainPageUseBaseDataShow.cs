@@ -310,6 +310,8 @@ public class MainPageUseBaseDataShow : MonoBehaviour {
 
 	private void EggPanel() {
 		Debug.Log ("BaseData(getEggListLength): " + gfc.class_egg.getEggListLength());
+		// Reset before the add calls below, as GenDuck does, so the lists line up with the egg list.
+		gfc.mpucp.initEggTimer ();
 		for (int i = 0; i < gfc.class_egg.getEggListLength (); i++) {
 			DateTime createDate = gfc.class_egg.getEggList (i).getCreateDate ().getDateTime ("yyyy-MM-dd HH:mm:ss");
 			gfc.mpucp.addEggCreateDate (createDate);

@@ -248,9 +248,8 @@ public class MainPageUseDuckAI : MonoBehaviour
 	public void TalkingDuck()
 	{
 		TalkPic.GetComponent<TweenAlpha> ().PlayForward ();
-		// Index 0, the first normal line, is never picked because the range starts at 1; the upper
-		// bound is exclusive.
-		int t = Random.Range (1, TalkDialog.Length);
+		// The upper bound is exclusive.
+		int t = Random.Range (0, TalkDialog.Length);
 		TalkLabel.GetComponent<UILabel> ().text = TalkDialog [t];
 		PlayDuckSay (TalkDialogtext [t]);
 	}

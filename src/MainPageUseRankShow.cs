@@ -85,7 +85,7 @@ public class MainPageUseRankShow : MonoBehaviour
 
 	/// <summary>
 	/// Maps list and category to a list index: reqList 0/1/2 with category 0 give 0/2/4, with
-	/// category 1 give 1/3/5; any other reqList r gives r + 2, e.g. 3 gives 5.
+	/// category 1 give 1/3/5; any other reqList r gives r + 3, e.g. 3 gives 6.
 	/// </summary>
 	private int findOutFinalRequestListIndex ()
 	{
@@ -115,7 +115,7 @@ public class MainPageUseRankShow : MonoBehaviour
 				targetPanel.transform.Find ("DescLabel").GetComponent<UILabel> ().text = LanguageSetting.getString ("main_page_rank_page_your_rank_btn_text");
 			}
 		} else {
-			finalIndex = reqList + 2;
+			finalIndex = reqList + 3;
 			targetPanel.transform.Find ("DescLabel").GetComponent<UILabel> ().text = "乜乜乜" + LanguageSetting.getString ("main_page_rank_page_unknown_rank_text");
 		}
 

@@ -25,6 +25,12 @@ public class MainPageUseTutorialTextShow : MonoBehaviour {
 	public void init(Vector3 pos,string _content,bool _NeedClickFrontBtn,System.Action _func = null){
 		loopCounter = 0;
 		finish = false;
+		// A reveal still running is stopped and its prefix dropped, so only the new text is shown.
+		if (Label.GetComponent<TimeCountDownUtility>() != null) {
+			Label.GetComponent<TimeCountDownUtility>().enabled = false;
+			Destroy(Label.GetComponent<TimeCountDownUtility>());
+		}
+		finalFixContent = string.Empty;
 		NextAlertSprite.gameObject.SetActive(false);
 		Label.GetComponent<UILabel>().text = string.Empty;
 		Board.GetComponent<TweenPosition>().from = Board.transform.localPosition;

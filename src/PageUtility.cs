@@ -69,7 +69,10 @@ public class PageUtility
         }
 
         int recordLength = 0;
-        if (curPage != totalPage && totalPage != 1)
+        if (totalLen == 0)
+            /*[沒有資料] 不產生任何項目*/
+            recordLength = 0;
+        else if (curPage != totalPage && totalPage != 1)
         {
             /*[非最後一頁] 取得當頁資料項目陣列長度*/
             recordLength = targetLen;

@@ -95,10 +95,10 @@ public static class SecurityUtility
         byte[] iv = Encoding.UTF8.GetBytes(piv);
         ICryptoTransform D = rj.CreateDecryptor(key, iv);
         byte[] encBytes = Convert.FromBase64String(encryptedText);
-        byte[] plainBytes = new byte[encBytes.Length];
+        MemoryStream plainStream = new MemoryStream();
         MemoryStream ms = new MemoryStream(encBytes);
         CryptoStream cs = new CryptoStream(ms, D, CryptoStreamMode.Read);
-        cs.Read(plainBytes, 0, plainBytes.Length);
-        return plainBytes;
+        cs.CopyTo(plainStream);
+        return plainStream.ToArray();
 	}
 }

@@ -148,7 +148,7 @@ public partial class GameServer
 	{
 		try
 		{
-			string s = Encoding.UTF8.GetString(Convert.FromBase64String(b64)).TrimEnd('\0');
+			string s = Encoding.UTF8.GetString(Convert.FromBase64String(b64));
 			return s == "none" ? null : s;
 		}
 		catch (FormatException)

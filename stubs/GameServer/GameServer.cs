@@ -148,7 +148,7 @@ public partial class GameServer
 		string plain = null;
 		if (action != null)
 		{
-			try { plain = SecurityUtility.decrypt(action).TrimEnd('\0'); } catch (Exception) { plain = null; }
+			try { plain = SecurityUtility.decrypt(action); } catch (Exception) { plain = null; }
 		}
 		string reply;
 		if (plain == null)

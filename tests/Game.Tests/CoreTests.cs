@@ -54,6 +54,7 @@ public class CoreTests : GameTest
 		string reply = request(server.BaseUrl + "logincheck.php", "logincheck;0000;0000;1.0.0;0000");
 		Assert.Equal("ok", ErrorControlManager.getErrorState());
 		Assert.Contains("[status]fail[/status]", reply);
+		Assert.EndsWith("]", reply, StringComparison.Ordinal);
 
 		foreach (string body in new[] { "<html>busy</html>", SecurityUtility.encrypt("no data tag") })
 		{
