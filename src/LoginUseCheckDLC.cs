@@ -301,9 +301,10 @@ public class LoginUseCheckDLC : MonoBehaviour
             {
                 // Local files absent from the server list are deleted, even in folders that stay;
                 // those in folders that folderHandler removed are already gone.
-                if (File.Exists(SaveAndLoadUtility.pathForFileSteamUse(oldFileList[a, 0] + "/" + oldFileList[a, 1])))
+                string oldFilePath = SaveAndLoadUtility.pathForFileSteamUse(oldFileList[a, 0] + "/" + oldFileList[a, 1]);
+                if (File.Exists(oldFilePath))
                 {
-                    File.Delete(SaveAndLoadUtility.pathForFileSteamUse(oldFileList[a, 0] + "/" + oldFileList[a, 1]));
+                    File.Delete(oldFilePath);
                 }
             }
         }

@@ -26,9 +26,10 @@ public class MainPageUseTutorialTextShow : MonoBehaviour {
 		loopCounter = 0;
 		finish = false;
 		// A reveal still running is stopped and its prefix dropped, so only the new text is shown.
-		if (Label.GetComponent<TimeCountDownUtility>() != null) {
-			Label.GetComponent<TimeCountDownUtility>().enabled = false;
-			Destroy(Label.GetComponent<TimeCountDownUtility>());
+		TimeCountDownUtility pending = Label.GetComponent<TimeCountDownUtility>();
+		if (pending != null) {
+			pending.enabled = false;
+			Destroy(pending);
 		}
 		finalFixContent = string.Empty;
 		NextAlertSprite.gameObject.SetActive(false);
