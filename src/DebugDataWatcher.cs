@@ -1,8 +1,8 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-public class diu : MonoBehaviour {
-	public static string fuck = "test" + "\n";
+public class DebugDataWatcher : MonoBehaviour {
+	public static string TestText = "test" + "\n";
 	public List<string> tmpDMeat = new List<string>();
 	public List<string> tmpDMbuy = new List<string>();
 	public List<string> tmpDuck = new List<string>();
