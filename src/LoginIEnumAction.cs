@@ -68,7 +68,7 @@ public class LoginIEnumAction : MonoBehaviour{
 				gfc.phm.setWhichAlertActionIsWaiting ("login_reg_success_after_behavior");
 				gfc.phm.showPanel (false, true, false, false, LanguageSetting.getString("login_reg_success"));
 				
-				gfc.phm.gotoPage (1, false);
+				gfc.phm.gotoPage ((int)LoginUseMainFlow.pageState.login, false);
 			}
 
 
@@ -105,7 +105,7 @@ public class LoginIEnumAction : MonoBehaviour{
 				gfc.phm.setWhichAlertActionIsWaiting ("login_reg_success_after_behavior");
 				gfc.phm.showPanel (false, true, false, false, LanguageSetting.getString("login_transfer_success"));
 				
-				gfc.phm.gotoPage (1, false);
+				gfc.phm.gotoPage ((int)LoginUseMainFlow.pageState.login, false);
 			}
 		}
 

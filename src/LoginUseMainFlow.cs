@@ -232,7 +232,7 @@ public class LoginUseMainFlow : MonoBehaviour
     {
         switch (phm.pageState)
         {
-            case 0://empty
+            case (int)pageState.empty:
                 panelOnOff(true);
                 break;
             case (int)pageState.login:

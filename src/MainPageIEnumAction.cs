@@ -123,7 +123,7 @@ public class MainPageIEnumAction : MonoBehaviour
             // Reports the transfer through the alert panel with a localized message, then changes
             // page.
             gfc.phm.showPanel(false, true, false, false, LanguageSetting.getString("login_transfer_success"));
-            gfc.phm.gotoPage(1, false);
+            gfc.phm.gotoPage(PageState.PAGE_MAIN, false);
         }
     }
 
@@ -236,7 +236,7 @@ public class MainPageIEnumAction : MonoBehaviour
             // this method.
             gfc.BaseButtonToggle(false);
             gfc.phm.showPanel(false, false, true, false, string.Empty);
-            gfc.phm.gotoPage(21, true);
+            gfc.phm.gotoPage((int)MainPageUseMainFlow.pageState.ufoanimshow, true);
 
             // Waits for the sell finish sequence before refreshing the base data, so sellMoney,
             // which login set from the "sell" tag, is shown first.

@@ -119,7 +119,7 @@ public class MainPageRequestInterface : MonoBehaviour
                                 // which differs from the indices used for "newegg" below.
                                 gfc.mpuges.setData(spawn[8], spawn[0]);
                                 gfc.mpubds.updateAfterIncubate();
-                                gfc.phm.gotoPage(1, false);
+                                gfc.phm.gotoPage(PageState.PAGE_MAIN, false);
                                 gfc.mpuges.init();
                                 gfc.BaseButtonToggle(true);
                             }

@@ -57,7 +57,7 @@ public class MainPageUseAnimShow : MonoBehaviour {
         DuckLastPic.GetComponent<UITexture>().mainTexture = null;
         DuckLastPic.SetActive(false);
 
-        gfc.phm.gotoPage(1, true);
+        gfc.phm.gotoPage(PageState.PAGE_MAIN, true);
         gfc.BaseButtonToggle(true);
         // sellMoney is parsed as an int here, so a non-numeric value throws after the page switch
         // has already happened.

@@ -52,7 +52,7 @@ public class MainPageUseAtlasShow : MonoBehaviour {
         targetPanel.transform.Find("TitleLabel").GetComponent<UILabel>().text = LanguageSetting.getString("main_page_atlas_panel_title_text");
         gfc.phm.showPanel(false, false, false, false, string.Empty);
         // A page turn keeps the page the atlas was opened from, where its back button leads.
-        gfc.phm.gotoPage(7, !gfc.phm.checkIsTargetPage(7));
+        gfc.phm.gotoPage(PageState.PAGE_ATLAS, !gfc.phm.checkIsTargetPage(PageState.PAGE_ATLAS));
     }
 
     private void applyDataToRecord(int CurrPageRecordStartWith,int i)

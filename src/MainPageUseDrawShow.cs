@@ -26,7 +26,7 @@ public class MainPageUseDrawShow : MonoBehaviour {
 		updatePanelText ();
 
 		gfc.phm.showPanel (false, false, false, false, string.Empty);
-		gfc.phm.gotoPage (13, true);
+		gfc.phm.gotoPage (PageState.PAGE_STOCK_DRAW, true);
 	}
 
 	void updatePanelText(){

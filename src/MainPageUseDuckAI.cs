@@ -80,7 +80,7 @@ public class MainPageUseDuckAI : MonoBehaviour
 	
 	public void OnDrag ()
 	{
-		if(gfc.phm.checkNoSituation() && gfc.phm.checkIsTargetPage(1)){
+		if(gfc.phm.checkNoSituation() && gfc.phm.checkIsTargetPage(PageState.PAGE_MAIN)){
 			NextX = transform.localPosition.x;
 			NextY = transform.localPosition.y;
 			Draging = true;
@@ -90,7 +90,7 @@ public class MainPageUseDuckAI : MonoBehaviour
 	{ Draging = false; }
 	
 	public void OnClick(){
-		if(gfc.phm.checkNoSituation() && gfc.phm.checkIsTargetPage(1)){ gfc.mpugdds.init (int.Parse (SplitUtility.SplitString (gameObject.name, "_") [1])); }
+		if(gfc.phm.checkNoSituation() && gfc.phm.checkIsTargetPage(PageState.PAGE_MAIN)){ gfc.mpugdds.init (int.Parse (SplitUtility.SplitString (gameObject.name, "_") [1])); }
 	}
 	
 	private void TrapDuck(){

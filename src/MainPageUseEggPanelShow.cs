@@ -71,7 +71,7 @@ public class MainPageUseEggPanelShow : MonoBehaviour
 			yield return StartCoroutine(UpdatePanel());
 			// The page is switched only after every texture has loaded, so the panel never shows
 			// with missing images.
-			gfc.phm.gotoPage(19, true);
+			gfc.phm.gotoPage((int)MainPageUseMainFlow.pageState.egg, true);
 			gfc.phm.showPanel(false, false, false, false, string.Empty);
 			targetPanel.transform.Find("TableSprite/EggContainer").gameObject.SetActive(true);
 			UpdateTipsContent();
@@ -502,7 +502,7 @@ public class MainPageUseEggPanelShow : MonoBehaviour
 		
 		targetPanel.transform.Find("TableSprite/EggContainer").gameObject.SetActive(false);
 		targetPanel.transform.Find("TableSprite/EggAnimPanel").gameObject.SetActive(true);
-		gfc.phm.gotoPage(19, true);
+		gfc.phm.gotoPage(PageState.PAGE_INCUBATE_GOT_DUCK, true);
 		gfc.phm.showPanel(false, false, false, false, string.Empty);
 		
 		// A short pause lets the panel finish switching before the flash and the hatch animation
@@ -537,7 +537,7 @@ public class MainPageUseEggPanelShow : MonoBehaviour
 	{
 		gfc.phm.showPanel(false, false, true, false, string.Empty);
 		gfc.mpubds.updateAfterDraw();
-		gfc.phm.gotoPage(1, true);
+		gfc.phm.gotoPage(PageState.PAGE_MAIN, true);
 		gfc.phm.showPanel(false, false, false, false, string.Empty);
 	}
 }

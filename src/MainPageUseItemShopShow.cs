@@ -45,7 +45,7 @@ public class MainPageUseItemShopShow : MonoBehaviour {
         applyDataToRecord();
         targetPanel.transform.Find("CurPageLabel").GetComponent<UILabel>().text = LanguageSetting.getString("main_page_item_shop_page_category_" + page + "_title");
         gfc.phm.showPanel(false, false, false, false, string.Empty);
-        gfc.phm.gotoPage(14, true);
+        gfc.phm.gotoPage(PageState.PAGE_STOCK_BUYITEM, true);
     }
     private void applyDataToRecord()
     {

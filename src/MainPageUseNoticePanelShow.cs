@@ -71,7 +71,7 @@ public class MainPageUseNoticePanelShow : MonoBehaviour
 
 				// The coroutine started above may still be running when the page switches to 22.
 				gfc.phm.showPanel (false, false, false, false, string.Empty);
-				gfc.phm.gotoPage (22, true);
+				gfc.phm.gotoPage (PageState.PAGE_OTHER_MEMBER_LIST_NOTICEDETAIL, true);
 
 			} else {
 				gfc.phm.showPanel (false, true, false, false, LanguageSetting.getString ("main_page_notice_panel_no_text"));
@@ -98,7 +98,7 @@ public class MainPageUseNoticePanelShow : MonoBehaviour
 				));
 		
 				gfc.phm.showPanel (false, false, false, false, string.Empty);
-				gfc.phm.gotoPage (22, true);
+				gfc.phm.gotoPage (PageState.PAGE_OTHER_MEMBER_LIST_NOTICEDETAIL, true);
 
 			} else {
 				gfc.phm.showPanel (false, true, false, false, LanguageSetting.getString ("main_page_notice_panel_no_text"));

@@ -85,7 +85,7 @@ public class MainPageUseOtherShow : MonoBehaviour {
 		}
 
 		gfc.phm.showPanel (false, false, false, false, string.Empty);
-		gfc.phm.gotoPage (2, true);
+		gfc.phm.gotoPage (PageState.PAGE_OTHER_SYSTEM, true);
 	}
 
 	private void applyDataToRecord (int count, GameObject tmp)
@@ -189,7 +189,7 @@ public class MainPageUseOtherShow : MonoBehaviour {
 
 	private void requestAccept ()
 	{
-		gfc.phm.gotoPage (3, true);
+		gfc.phm.gotoPage ((int)MainPageUseMainFlow.pageState.accept, true);
 	}
 
 	private void requestSound (GameObject tmp)
@@ -215,7 +215,7 @@ public class MainPageUseOtherShow : MonoBehaviour {
 	{
 		gfc.TransInfoPanel.transform.Find ("IdBgSprite/Label").GetComponent<UILabel> ().text = DataMaster.ID;
 		gfc.TransInfoPanel.transform.Find ("PwBgSprite/Label").GetComponent<UILabel> ().text = DataMaster.PlayerData.getTransferCode ();
-		gfc.phm.gotoPage (5, true);
+		gfc.phm.gotoPage ((int)MainPageUseMainFlow.pageState.transinfo, true);
 	}
 
 	private void requestQuit ()

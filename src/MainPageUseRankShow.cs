@@ -39,7 +39,7 @@ public class MainPageUseRankShow : MonoBehaviour
 		StartCoroutine (this.delRecord ());
 		StartCoroutine (this.applyDataToRecord ());
 		gfc.phm.showPanel (false, false, false, false, string.Empty);
-		gfc.phm.gotoPage (9, true);
+		gfc.phm.gotoPage ((int)MainPageUseMainFlow.pageState.rankowner, true);
 	}
 
 	private IEnumerator applyDataToRecord ()

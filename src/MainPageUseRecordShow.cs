@@ -79,7 +79,7 @@ public class MainPageUseRecordShow : MonoBehaviour
 			);
 		}
 		gfc.phm.showPanel (false, false, false, false, string.Empty);
-		gfc.phm.gotoPage (6, true);
+		gfc.phm.gotoPage (PageState.PAGE_OTHER_RECORD, true);
 	}
 
 	private void applyDataToRecord (int count, GameObject tmp)

@@ -53,7 +53,7 @@ public class MainPageUseSellRecordShow : MonoBehaviour
 			));
 
 			gfc.phm.showPanel (false, false, false, false, string.Empty);
-			gfc.phm.gotoPage (8, true);
+			gfc.phm.gotoPage (PageState.PAGE_OTHER_SELL_RECORDDETAIL, true);
 
 		} else {
 			gfc.phm.showPanel (false, true, false, false, LanguageSetting.getString ("main_page_sell_record_page_no_record"));

@@ -57,7 +57,7 @@ public class MainPageUseStockShow : MonoBehaviour {
 		}
 		
 		gfc.phm.showPanel(false, false, false, false, string.Empty);
-		gfc.phm.gotoPage(12, true);
+		gfc.phm.gotoPage(PageState.PAGE_STOCK, true);
 	}
 
 	void applyDataToRecord(int count, GameObject tmp){

@@ -169,7 +169,7 @@ public class MainPageUseTutorialShow : MonoBehaviour {
 			if (count == 4){
 				specialForAtlas();
 			}else if (count == 5){
-				gfc.phm.gotoPage (1, false);
+				gfc.phm.gotoPage (PageState.PAGE_MAIN, false);
 			}else if (count == 8){
 				gfc.mpuds.updatePanel();
 			}else if (count == 10){
@@ -177,7 +177,7 @@ public class MainPageUseTutorialShow : MonoBehaviour {
 				gfc.mpuds.handleDrawBehavior(null, 2);
 			}else if (count == 12){
 				gfc.mpugus.finish(false);
-				gfc.phm.gotoPage(1, false);
+				gfc.phm.gotoPage(PageState.PAGE_MAIN, false);
 			}else if (count == 14){
 				specialForFeeding();
 			}else if (count == 17){
@@ -191,13 +191,13 @@ public class MainPageUseTutorialShow : MonoBehaviour {
 			}else if (count == 26){
 				gfc.mpuiss.updateToNext();
 			}else if (count == 27){
-				gfc.phm.gotoPage (1, false);
+				gfc.phm.gotoPage (PageState.PAGE_MAIN, false);
 			}else if (count == 29){
 				specialForUsingItem();
 			}else if (count == 34){
 				gfc.mpustocks.updatePanel();
 			}else if (count == 36){
-				gfc.phm.gotoPage (1, false);
+				gfc.phm.gotoPage (PageState.PAGE_MAIN, false);
 			}else if (count == 39){
 				specialForTeachingSell();
 			}
