@@ -4,19 +4,18 @@ public class LoadExternalDataUtility : MonoBehaviour
 {
     public static void getID()
     {
-        string tmp = SaveAndLoadUtility.Load();
-        if (tmp != null)
+        string savedData = SaveAndLoadUtility.Load();
+        if (savedData != null)
         {
-            string[] idList = SplitUtility.GetStringListFrom(SplitUtility.GetStringFrom(tmp.Trim(), "data"), "rg");
+            string[] idList = SplitUtility.GetStringListFrom(SplitUtility.GetStringFrom(savedData.Trim(), "data"), "rg");
             if (idList.Length == 2)
             {
                 DataMaster.ID = idList[0];
                 DataMaster.KEY = idList[1];
             }
-            if (SplitUtility.isTagExist(SplitUtility.GetStringFrom(tmp.Trim(), "data"), "dlc"))
+            if (SplitUtility.isTagExist(SplitUtility.GetStringFrom(savedData.Trim(), "data"), "dlc"))
             {
-                string dlcVersion = SplitUtility.GetStringFrom(SplitUtility.GetStringFrom(tmp.Trim(), "data"), "dlc");
-                Master.DLC_VERSION = dlcVersion;
+                Master.DLC_VERSION = SplitUtility.GetStringFrom(SplitUtility.GetStringFrom(savedData.Trim(), "data"), "dlc");
             }
         }
     }

@@ -219,8 +219,8 @@ public class LoginUseCheckDLC : MonoBehaviour
             }
         }
         // The flat list holds folder, name and hash in triples; e.g. 6 entries make 2 rows.
-        oldFileList = new string[(int)( tempFileDetailList.Count / 3), 3];
-        for ( int a = 0 ; a < ( (int)(tempFileDetailList.Count / 3 ) ) ; a++ )
+        oldFileList = new string[tempFileDetailList.Count / 3, 3];
+        for ( int a = 0 ; a < (tempFileDetailList.Count / 3) ; a++ )
         {
             oldFileList[a, 0] = tempFileDetailList[(a * 3) + 0];
             oldFileList[a, 1] = tempFileDetailList[(a * 3) + 1];
@@ -263,11 +263,11 @@ public class LoginUseCheckDLC : MonoBehaviour
     private void fileHandler()
     {
         // Length of a [n,3] array is n*3, so dividing by 3 gives the row count.
-        for (int a = 0; a < ((int)(fileList.Length / 3)); a++)
+        for (int a = 0; a < (fileList.Length / 3); a++)
         {
             bool fileNameExisted = false;
             bool md5Equal = false;
-            for (int b = 0; b < ((int)(oldFileList.Length / 3)); b++)
+            for (int b = 0; b < (oldFileList.Length / 3); b++)
             {
                 if ( (fileList[a,0] == oldFileList[b,0] || fileList[a,0].Equals(oldFileList[b,0])) && (fileList[a,1] == oldFileList[b,1] || fileList[a,1].Equals(oldFileList[b,1])) )
                 {
@@ -285,10 +285,10 @@ public class LoginUseCheckDLC : MonoBehaviour
             }
         }
 
-        for (int a = 0; a < ((int)(oldFileList.Length / 3)); a++)
+        for (int a = 0; a < (oldFileList.Length / 3); a++)
         {
             bool existInNewList = false;
-            for (int b = 0; b < ((int)(fileList.Length / 3)); b++)
+            for (int b = 0; b < (fileList.Length / 3); b++)
             {
                 if ( (fileList[b, 0] == oldFileList[a, 0] || fileList[b,0].Equals(oldFileList[a,0])) && (fileList[b,1] == oldFileList[a,1] || fileList[b,1].Equals(oldFileList[a,1])))
                 {
@@ -381,16 +381,16 @@ public class LoginUseCheckDLC : MonoBehaviour
         MD5 md5 = new MD5CryptoServiceProvider();
         //Computes the hash value for the specified Stream object.
         //用指定的 stream 物件，計算雜湊值
-        byte[] retVal = md5.ComputeHash(fs);
+        byte[] hash = md5.ComputeHash(fs);
 
         fs.Close();
 
         StringBuilder sb = new StringBuilder();
-        for (int i = 0; i < retVal.Length; i++)
+        for (int i = 0; i < hash.Length; i++)
         {
             // Lowercase hex, two characters per byte, so it matches the hash strings in
             // version.txt only if those are lowercase too.
-            sb.Append(retVal[i].ToString("x2"));
+            sb.Append(hash[i].ToString("x2"));
         }
         return sb.ToString();
     }

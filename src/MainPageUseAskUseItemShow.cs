@@ -39,7 +39,7 @@ public class MainPageUseAskUseItemShow : MonoBehaviour {
     /// </summary>
     private bool checkDuplicateUsed()
     {
-        bool isPass = false;
+        bool isBlocked = false;
         switch (RequestingIndex)
         {
             //Vaccine
@@ -48,7 +48,7 @@ public class MainPageUseAskUseItemShow : MonoBehaviour {
                 {
                     tmpDuckGameObject.GetComponent<MainPageUseDuckAI>().PlayDuckSay("main_page_ask_use_item_panel_check_duplicate_true_vaccine");
                     tmpDuckGameObject.GetComponent<MainPageUseDuckAI>().Talk(LanguageSetting.getString("main_page_ask_use_item_panel_check_duplicate_true_vaccine"));
-                    isPass = true;
+                    isBlocked = true;
                 }
                 break;
             //AddWeightPill
@@ -57,7 +57,7 @@ public class MainPageUseAskUseItemShow : MonoBehaviour {
                 {
                     tmpDuckGameObject.GetComponent<MainPageUseDuckAI>().PlayDuckSay("main_page_ask_use_item_panel_check_duplicate_true_add_weight_phill");
                     tmpDuckGameObject.GetComponent<MainPageUseDuckAI>().Talk(LanguageSetting.getString("main_page_ask_use_item_panel_check_duplicate_true_add_weight_phill"));
-                    isPass = true;
+                    isBlocked = true;
                 }
                 break;
             //AntiGrown
@@ -66,7 +66,7 @@ public class MainPageUseAskUseItemShow : MonoBehaviour {
                 {
                     tmpDuckGameObject.GetComponent<MainPageUseDuckAI>().PlayDuckSay("main_page_ask_use_item_panel_check_duplicate_true_anti_grown");
                     tmpDuckGameObject.GetComponent<MainPageUseDuckAI>().Talk(LanguageSetting.getString("main_page_ask_use_item_panel_check_duplicate_true_anti_grown"));
-                    isPass = true;
+                    isBlocked = true;
                 }
                 // Anti-grown and hormone exclude each other: either is refused once the other is
                 // in use.
@@ -74,7 +74,7 @@ public class MainPageUseAskUseItemShow : MonoBehaviour {
                 {
                     tmpDuckGameObject.GetComponent<MainPageUseDuckAI>().PlayDuckSay("main_page_ask_use_item_panel_check_duplicate_true_Hormone_NoAntigrown");
                     tmpDuckGameObject.GetComponent<MainPageUseDuckAI>().Talk(LanguageSetting.getString("main_page_ask_use_item_panel_check_duplicate_true_Hormone_NoAntigrown"));
-                    isPass = true;
+                    isBlocked = true;
                 }
                 break;
             //Hormone
@@ -83,30 +83,29 @@ public class MainPageUseAskUseItemShow : MonoBehaviour {
                 {
                     tmpDuckGameObject.GetComponent<MainPageUseDuckAI>().PlayDuckSay("main_page_ask_use_item_panel_check_duplicate_true_hormone");
                     tmpDuckGameObject.GetComponent<MainPageUseDuckAI>().Talk(LanguageSetting.getString("main_page_ask_use_item_panel_check_duplicate_true_hormone"));
-                    isPass = true;
+                    isBlocked = true;
                 }
                 if (gfc.class_duck.getDuckList(RequestingDuckIndex).getBoolUsedItemAntiGrown())
                 {
                     tmpDuckGameObject.GetComponent<MainPageUseDuckAI>().PlayDuckSay("main_page_ask_use_item_panel_check_duplicate_true_Antigrown_NoHormone");
                     tmpDuckGameObject.GetComponent<MainPageUseDuckAI>().Talk(LanguageSetting.getString("main_page_ask_use_item_panel_check_duplicate_true_Antigrown_NoHormone"));
-                    isPass = true;
+                    isBlocked = true;
                 }
                 break;
         }
-        return isPass;
+        return isBlocked;
     }
 
     private bool checkQuan()
     {
-        bool isPass = false;
-        int n = DataMaster.PlayerData.getItemSlot(RequestingIndex);
+        bool isBlocked = false;
         // Zero or negative stock blocks use; the slot is decreased by one only after a successful
         // use.
-        if (n <= 0)
+        if (DataMaster.PlayerData.getItemSlot(RequestingIndex) <= 0)
         {
-            isPass = true;
+            isBlocked = true;
         }
-        return isPass;
+        return isBlocked;
     }
 
     private void ProcessUseItem()

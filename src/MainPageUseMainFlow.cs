@@ -793,8 +793,7 @@ public class MainPageUseMainFlow : MonoBehaviour
     {
         if (obj.activeSelf)
         {
-            Animator ani = obj.GetComponent<Animator>();
-            ani.SetBool("InOut", dir.Equals("in") ? false : true);
+            obj.GetComponent<Animator>().SetBool("InOut", dir.Equals("in") ? false : true);
         }
     }
 

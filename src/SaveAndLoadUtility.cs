@@ -71,8 +71,7 @@ public class SaveAndLoadUtility
     public static string pathForWWWURL( string filename)
     {
         if ( Application.platform == RuntimePlatform.Android ){
-			string path = "file://"+Application.persistentDataPath + "/" + filename;
-            return path;
+			return "file://"+Application.persistentDataPath + "/" + filename;
         }
         else if ( Application.platform == RuntimePlatform.IPhonePlayer ) {
         string currentIosDataPath = Application.persistentDataPath;
@@ -81,8 +80,7 @@ public class SaveAndLoadUtility
         return Path.Combine(currentIosDataPath, filename);
     }
 		else{
-			string path = "file:///"+Application.persistentDataPath + "/" + filename;
-			return path;
+			return "file:///"+Application.persistentDataPath + "/" + filename;
 		}
     }
 
@@ -93,8 +91,7 @@ public class SaveAndLoadUtility
     public static string pathForFileSteamUse(string filename, bool needPathBegin = true)
     {
         if ( Application.platform == RuntimePlatform.Android ){
-			string path = Application.persistentDataPath + "/" + filename;
-            return path;
+			return Application.persistentDataPath + "/" + filename;
         }
         else if ( Application.platform == RuntimePlatform.IPhonePlayer ) {
         string currentIosDataPath = Application.persistentDataPath;
@@ -103,8 +100,7 @@ public class SaveAndLoadUtility
         return Path.Combine(currentIosDataPath, filename);
     }
 		else{
-			string path = Application.persistentDataPath + "/" + filename;
-			return path;
+			return Application.persistentDataPath + "/" + filename;
 		}
     }
 }

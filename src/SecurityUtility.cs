@@ -59,11 +59,9 @@ public static class SecurityUtility
 		byte[] iv = Encoding.UTF8.GetBytes(piv);
 		ICryptoTransform E = rj.CreateEncryptor(key, iv);
 		
-		string cleanText = clearText;
-
 		MemoryStream ms = new MemoryStream();
 		CryptoStream cs = new CryptoStream(ms, E, CryptoStreamMode.Write);
-		byte[] cleanBytes = Encoding.UTF8.GetBytes(cleanText);
+		byte[] cleanBytes = Encoding.UTF8.GetBytes(clearText);
 		
 		cs.Write(cleanBytes, 0, cleanBytes.Length);
 			
