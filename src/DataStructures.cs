@@ -380,20 +380,20 @@ public class Duck
 		duckBaseWeight = int.Parse (DataMaster.DuckBasicDetail.getBasicDataList (int.Parse (duckCurr.getCurSkin ()) - 1).getDuckBaseWeight ());
 
 		for (int i = 0; i < this.getDuckFoodListLength (); i++) {
-			int x=i;
+			int foodIndex=i;
 			float multipler = 1.0f;
 			// The food list holds two runs of FOOD_TOTAL_TYPE_COUNT entries. Slots from that count
-			// upward map back to the same food (x = i - count) and are weighted by
+			// upward map back to the same food (foodIndex = i - count) and are weighted by
 			// WEIGHT_MULTIPLE_WHEN_USED_ITEM. With a count of 5, slot 7 reads food 2 at the
 			// multiplier. A list longer than twice the count would index past the food table.
 			if(i/DataMaster.FOOD_TOTAL_TYPE_COUNT >=1){
-				x = i - DataMaster.FOOD_TOTAL_TYPE_COUNT;
+				foodIndex = i - DataMaster.FOOD_TOTAL_TYPE_COUNT;
 				multipler = DataMaster.WEIGHT_MULTIPLE_WHEN_USED_ITEM;
 			}
 			// Each term is truncated to int on its own, so fractional weight from the multiplier
 			// is lost per slot rather than on the total. For example, 3 portions of a food adding
 			// 2 at a multiplier of 1.5 give (int)9.0 = 9.
-			duckAddWeight += (int)(this.getDuckFoodList (i) * int.Parse (gfc.class_fdl.getRecordList(x).getFoodAddWeight()) * multipler);
+			duckAddWeight += (int)(this.getDuckFoodList (i) * int.Parse (gfc.class_fdl.getRecordList(foodIndex).getFoodAddWeight()) * multipler);
 		}
 
 		duckCurr.setCurWeight (duckBaseWeight + duckAddWeight);
@@ -483,12 +483,12 @@ public class EggRecordList
 	}
 
 	public string printAllEggData(){
-		string id = string.Empty;
+		string eggData = string.Empty;
 		for (int i = 0; i < this.getEggListLength (); i++) {
-			id += this.getEggList(i).printEggRecord();
+			eggData += this.getEggList(i).printEggRecord();
 		}
 		
-		return "[es]"+id+"[/es]";
+		return "[es]"+eggData+"[/es]";
 	}
 
 	public void SetAlphaToList(string uuid, string Alpha){

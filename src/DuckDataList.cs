@@ -38,10 +38,10 @@ public class DuckDataList{
 	/// "[tds][/tds]".
 	/// </summary>
 	public string printAllFeedData(){
-		string tmp = string.Empty;
+		string feedData = string.Empty;
 		for(int i = 0; i < getDuckListLength(); i++){
-			tmp += getDuckList(i).printFeedRecord();
+			feedData += getDuckList(i).printFeedRecord();
 		}
-		return "[tds]" + tmp + "[/tds]";
+		return "[tds]" + feedData + "[/tds]";
 	}
 }

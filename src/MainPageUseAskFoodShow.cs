@@ -107,10 +107,10 @@ public class MainPageUseAskFoodShow : MonoBehaviour {
                             isDisable = true;
                             // Range(0, 2) yields 0 or 1, choosing between two refusal lines.
                             int Rnd = UnityEngine.Random.Range(0, 2);
-                            string whatdoestheduckitem = "What_does_the_duck_dont_eat_" 
+                            string whatdoestheduckdonteat = "What_does_the_duck_dont_eat_" 
                                 + Rnd;
-                            tmpDuckGameObject.GetComponent<MainPageUseDuckAI>().PlayDuckSay(whatdoestheduckitem);
-                            tmpDuckGameObject.GetComponent<MainPageUseDuckAI>().Talk(LanguageSetting.getString(whatdoestheduckitem));
+                            tmpDuckGameObject.GetComponent<MainPageUseDuckAI>().PlayDuckSay(whatdoestheduckdonteat);
+                            tmpDuckGameObject.GetComponent<MainPageUseDuckAI>().Talk(LanguageSetting.getString(whatdoestheduckdonteat));
                             gfc.mpubds.updateAfterFeed();
                             gfc.SaveTmpData();
                         }

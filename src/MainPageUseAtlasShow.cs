@@ -57,11 +57,11 @@ public class MainPageUseAtlasShow : MonoBehaviour {
 
     private void applyDataToRecord(int CurrPageRecordStartWith,int i)
     {
-        DuckBasicData tmp = DataMaster.DuckBasicDetail.getBasicDataList(CurrPageRecordStartWith + i);
+        DuckBasicData basicData = DataMaster.DuckBasicDetail.getBasicDataList(CurrPageRecordStartWith + i);
         Transform targetBgSprite = targetPanel.transform.Find("BgSprite/Button_" + i);
-        if (tmp.getDuckAtlas().getDuckSoldBefore())
+        if (basicData.getDuckAtlas().getDuckSoldBefore())
         {
-            StartCoroutine(LoadWWWUtility.loadImg("duck/" + tmp.getDuckId(), targetBgSprite.Find("Background").GetComponent<UITexture>()));
+            StartCoroutine(LoadWWWUtility.loadImg("duck/" + basicData.getDuckId(), targetBgSprite.Find("Background").GetComponent<UITexture>()));
             targetBgSprite.GetComponent<UIButton>().defaultColor = Color.white;
             targetBgSprite.Find("Background").GetComponent<UITexture>().width =
             targetBgSprite.Find("Background").GetComponent<UITexture>().height = 257;
@@ -79,9 +79,9 @@ public class MainPageUseAtlasShow : MonoBehaviour {
                 targetBgSprite.Find("Background").GetComponent<UITexture>().height = 180;
         }
         targetBgSprite.Find("Background").gameObject.SetActive(true);
-        targetBgSprite.Find("Label").GetComponent<UILabel>().text = tmp.getDuckName();
+        targetBgSprite.Find("Label").GetComponent<UILabel>().text = basicData.getDuckName();
         targetBgSprite.Find("Star").gameObject.SetActive(true);
-        loopStar(targetBgSprite, tmp.getDuckRare());
+        loopStar(targetBgSprite, basicData.getDuckRare());
     }
 
     private void refreshPageNum(int _page)

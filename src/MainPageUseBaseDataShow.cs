@@ -256,15 +256,15 @@ public class MainPageUseBaseDataShow : MonoBehaviour {
 			for (int i = 0; i < totalShitQuan; i++) {
 				// The offsets are taken down from the max edges, so each position lies inside the
 				// movement range, e.g. X between max-(max-min)+1 and max.
-				int vRand = UnityEngine.Random.Range (0, (int)(gfc.H_MovementRangeMax - gfc.H_MovementRangeMin));
-				int hRand = UnityEngine.Random.Range (0, (int)(gfc.V_MovementRangeMax - gfc.V_MovementRangeMin));
+				int xOffset = UnityEngine.Random.Range (0, (int)(gfc.H_MovementRangeMax - gfc.H_MovementRangeMin));
+				int zOffset = UnityEngine.Random.Range (0, (int)(gfc.V_MovementRangeMax - gfc.V_MovementRangeMin));
 
-				int positionX1 = (int)(gfc.H_MovementRangeMax - vRand);
-				int positionZ1 = (int)(gfc.V_MovementRangeMax - hRand);
+				int positionX = (int)(gfc.H_MovementRangeMax - xOffset);
+				int positionZ = (int)(gfc.V_MovementRangeMax - zOffset);
 
 				// The Z value is passed as both the second and third arguments, and GenShit uses
 				// them as the local Y and Z.
-				gfc.class_shit.addRecordList (new Shit(positionX1, positionZ1, positionZ1));
+				gfc.class_shit.addRecordList (new Shit(positionX, positionZ, positionZ));
 			}
 
 			GenShit ();

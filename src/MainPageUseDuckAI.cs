@@ -272,14 +272,14 @@ public class MainPageUseDuckAI : MonoBehaviour
 	private void ResetSkin()
 	{
 		int d = Random.Range(1, 71);
-		string gotourl = "Duck" + d.ToString().PadLeft(5, '0');
-		GetComponent<SkeletonAnimation>().skeleton.SetSkin(gotourl);
+		string skinName = "Duck" + d.ToString().PadLeft(5, '0');
+		GetComponent<SkeletonAnimation>().skeleton.SetSkin(skinName);
 		SkeletonSetup();
 	}
 	public void SetSkin(string Num){
 		SkeletonSetup();
-		string gotourl = "Duck" + Num;
-		GetComponent<SkeletonAnimation>().skeleton.SetSkin(gotourl);
+		string skinName = "Duck" + Num;
+		GetComponent<SkeletonAnimation>().skeleton.SetSkin(skinName);
 		SkeletonSetup();
 	}
 	public bool thisDuckGrewState(){
@@ -412,7 +412,7 @@ public class MainPageUseDuckAI : MonoBehaviour
 
 	public void renewdialog(){
 		int count = NormalDialog;
-		int dialog;
+		int slot;
 		int display_skin;
 		string skin_dialog;
 
@@ -436,27 +436,27 @@ public class MainPageUseDuckAI : MonoBehaviour
 
 		TalkDialog = new string[count];
 		TalkDialogtext = new string[count];
-		dialog = 0;
-		dialog = addDialog(dialog, NormalDialog, "What_does_the_duck_say_Normal_");
+		slot = 0;
+		slot = addDialog(slot, NormalDialog, "What_does_the_duck_say_Normal_");
 
 		if(gfc.mpucp.getNextFeedDate(DuckNum).Subtract(DateTime.Now.Add(DataMaster.SYS_TIME_DIFF)).TotalSeconds <= 0) { 
-			dialog = addDialog(dialog, HungryDialog, "What_does_the_duck_say_Hungry_");
+			slot = addDialog(slot, HungryDialog, "What_does_the_duck_say_Hungry_");
 		} else { 
-			dialog = addDialog(dialog, FullDialog, "What_does_the_duck_say_Full_");
+			slot = addDialog(slot, FullDialog, "What_does_the_duck_say_Full_");
 		}
 
 		if(gfc.class_shit.getRecordListLength() > DataMaster.DUCK_SHIT_MAX_QUAN / 10) { 
-			dialog = addDialog(dialog, ShitDialog, "What_does_the_duck_say_Shit_"); 
+			slot = addDialog(slot, ShitDialog, "What_does_the_duck_say_Shit_"); 
 		}
 
 		if(gfc.class_duck.getDuckList(DuckNum).getBoolIsSick()){
-			dialog = addDialog(dialog, SickDialog, "What_does_the_duck_say_Sick_");
+			slot = addDialog(slot, SickDialog, "What_does_the_duck_say_Sick_");
 		}else if(gfc.class_duck.getDuckList(DuckNum).getBoolIsOld()){
-			dialog = addDialog(dialog, OldDialog, "What_does_the_duck_say_Old_");
+			slot = addDialog(slot, OldDialog, "What_does_the_duck_say_Old_");
 		}else if(gfc.class_duck.getDuckList(DuckNum).getBoolIsDirty()){
-			dialog = addDialog(dialog, DirtyDialog, "What_does_the_duck_say_Dirty_");
+			slot = addDialog(slot, DirtyDialog, "What_does_the_duck_say_Dirty_");
 		}else if(gfc.class_duck.getDuckList(DuckNum).getBoolIsStarve()){
-			dialog = addDialog(dialog, StarveDialog, "What_does_the_duck_say_Starve_");
+			slot = addDialog(slot, StarveDialog, "What_does_the_duck_say_Starve_");
 		}
 
 		if(gfc.class_duck.getDuckList(DuckNum).getBoolIsGrew()) { 
@@ -464,25 +464,25 @@ public class MainPageUseDuckAI : MonoBehaviour
 			// builds.
 			display_skin = int.Parse (gfc.class_duck.getDuckList (DuckNum).decideDisplayWhatInfo ().getCurSkin ());
 			skin_dialog = "What_does_the_duck_say_Skin_" + display_skin.ToString ();
-			TalkDialog [dialog] = LanguageSetting.getString (skin_dialog);
-			TalkDialogtext [dialog] = skin_dialog;
-			dialog++;
+			TalkDialog [slot] = LanguageSetting.getString (skin_dialog);
+			TalkDialogtext [slot] = skin_dialog;
+			slot++;
 		}
 	}
 
 	/// <summary>
-	/// Writes dialog keys input0 to input(dialog-1) from slot count onward and returns the next
+	/// Writes dialog keys keyPrefix0 to keyPrefix(lineCount-1) from slot onward and returns the next
 	/// free slot.
 	/// </summary>
-	private int addDialog(int count, int dialog, string input){
+	private int addDialog(int slot, int lineCount, string keyPrefix){
 		string key = "";
-		for (int i = 0; i < dialog; i++) {
-			key = input + i.ToString ();
-			TalkDialog [count] = LanguageSetting.getString (key);
-			TalkDialogtext [count] = key;
-			count++;
+		for (int i = 0; i < lineCount; i++) {
+			key = keyPrefix + i.ToString ();
+			TalkDialog [slot] = LanguageSetting.getString (key);
+			TalkDialogtext [slot] = key;
+			slot++;
 		}
-		return count;
+		return slot;
 	}
 
 	public void PlayDuckSay(string SayWhat){ genNguiSound (DataMaster.DuckAudioData.getBackSound(SayWhat)); }

@@ -242,8 +242,8 @@ public class MainPageUseEggPanelShow : MonoBehaviour
 	{
 		// Positive seconds mean incubation is over; zero or negative means time is still left, and
 		// the shake tween is timed from how much remains.
-		int minus = (int)gfc.mpucp.getEggNowSubtractCreateDate(RequestingEggIndex).TotalSeconds;
-		if(minus > 0)
+		int secondsPastHatch = (int)gfc.mpucp.getEggNowSubtractCreateDate(RequestingEggIndex).TotalSeconds;
+		if(secondsPastHatch > 0)
 		{
 			CanBorn = true;
 		}
@@ -253,7 +253,7 @@ public class MainPageUseEggPanelShow : MonoBehaviour
 			// Remaps the remaining time from the full incubation span (in seconds) down to 0 onto
 			// a tween duration of 1.0 down to 0.1, so the egg rocks faster as hatching nears.
 			targetPanel.transform.Find("TableSprite/EggContainer").GetComponent<TweenRotation>().duration =
-				ConverterUtility.Remap(-minus, 
+				ConverterUtility.Remap(-secondsPastHatch, 
 					DataMaster.EGG_INCUBATE_REQUIRE_MINUTE * 60, 
 					0, 
 					EGG_SHAKE_FACTOR_MIN, EGG_SHAKE_FACTOR_MAX);
@@ -456,22 +456,22 @@ public class MainPageUseEggPanelShow : MonoBehaviour
 		{
 			if(CurFile.Name.Contains("egg_"))
 			{
-				List<string> trl = new List<string>();
-				trl.Add(CurFile.Name);
-				trl.Add(CurFile.FullName);
-				trl.Add("NOT_FOUND");
-				DLCList.Add(trl);
+				List<string> fileEntry = new List<string>();
+				fileEntry.Add(CurFile.Name);
+				fileEntry.Add(CurFile.FullName);
+				fileEntry.Add("NOT_FOUND");
+				DLCList.Add(fileEntry);
 			}
 		}
 		for(int i=0; i < DLCList.Count; i++)
 		{
-			List<string> checkName = DLCList[i] as List<string>;
+			List<string> fileEntry = DLCList[i] as List<string>;
 			for(int j=0; j < gfc.class_egg.getEggListLength(); j++)
 			{
-				Debug.Log(i+": "+checkName[0]+"| EggUuidNameReplace: "+EggUuidNameReplace(gfc.class_egg.getEggList(j).getEggUuid()));
-				if(checkName[0].Equals("egg_"+EggUuidNameReplace(gfc.class_egg.getEggList(j).getEggUuid())))
+				Debug.Log(i+": "+fileEntry[0]+"| EggUuidNameReplace: "+EggUuidNameReplace(gfc.class_egg.getEggList(j).getEggUuid()));
+				if(fileEntry[0].Equals("egg_"+EggUuidNameReplace(gfc.class_egg.getEggList(j).getEggUuid())))
 				{
-					checkName[2] = "FOUND";
+					fileEntry[2] = "FOUND";
 					Debug.Log("DLC_Dirty_Texture: FOUND");
 					break;
 				}
@@ -480,12 +480,12 @@ public class MainPageUseEggPanelShow : MonoBehaviour
 		}
 		for(int i=0; i < DLCList.Count; i++)
 		{
-			List<string> checkName = DLCList[i] as List<string>;
+			List<string> fileEntry = DLCList[i] as List<string>;
 			// Files that matched no egg are deleted only after every file has been compared
 			// against the list.
-			if(checkName[2] == "NOT_FOUND")
+			if(fileEntry[2] == "NOT_FOUND")
 			{
-				File.Delete(checkName[1]);
+				File.Delete(fileEntry[1]);
 			}
 		}
 	}

@@ -75,7 +75,7 @@ public class MainPageUseGotEggShow : MonoBehaviour {
 			
 			gfc.phm.showPanel(false, false, true, false, string.Empty);
 			gfc.mpubds.updateAfterEgg();
-			// A tutorial egg value below 1 means the egg tutorial, step 4, has not been shown yet.
+			// A tutorial egg value below 1 means the egg tutorial, set 4, has not been shown yet.
 			if(DataMaster.PlayerData.getTutorialEgg() < 1)
 			{
 				gfc.mpututs.init(4);

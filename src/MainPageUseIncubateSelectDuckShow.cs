@@ -50,29 +50,29 @@ public class MainPageUseIncubateSelectDuckShow : MonoBehaviour {
 		}
 	}
 
-	void applyDataToRecord(int count, GameObject tmp){
-		Duck duck = gfc.class_duck.getDuckList (count);
+	void applyDataToRecord(int index, GameObject record){
+		Duck duck = gfc.class_duck.getDuckList (index);
 		DuckCurrStatus duckCurr = duck.decideDisplayWhatInfo ();
 
-		tmp.transform.Find ("Label").GetComponent<UILabel> ().text = duckCurr.getCurName ();
+		record.transform.Find ("Label").GetComponent<UILabel> ().text = duckCurr.getCurName ();
 		// Grown ducks read "已成長"; growing ones show the time left.
 		if (duck.getBoolIsGrew ()) {
-			tmp.transform.Find ("DescLabel").GetComponent<UILabel> ().text = LanguageSetting.getString ("main_page_incubate_select_duck_panel_grow_pass_time_text");
+			record.transform.Find ("DescLabel").GetComponent<UILabel> ().text = LanguageSetting.getString ("main_page_incubate_select_duck_panel_grow_pass_time_text");
 		} else {
-			System.TimeSpan growLeft = gfc.mpucp.getSupposeGrowTime (count).Subtract (System.DateTime.Now.Add (DataMaster.SYS_TIME_DIFF));
+			System.TimeSpan growLeft = gfc.mpucp.getSupposeGrowTime (index).Subtract (System.DateTime.Now.Add (DataMaster.SYS_TIME_DIFF));
 			// Not marked grown yet but already due: shows zero until the duck's check marks it.
 			if (growLeft.TotalSeconds < 0) {
 				growLeft = System.TimeSpan.Zero;
 			}
-			tmp.transform.Find ("DescLabel").GetComponent<UILabel> ().text = ConverterUtility.getStringOfTimeSpan (growLeft, "chinese");
+			record.transform.Find ("DescLabel").GetComponent<UILabel> ().text = ConverterUtility.getStringOfTimeSpan (growLeft, "chinese");
 		}
-		tmp.transform.Find ("StatusLabel").GetComponent<UILabel> ().text = LanguageSetting.getString (getStatusKey (duck));
-		StartCoroutine (LoadWWWUtility.loadImg ("duck/" + duckCurr.getCurSkin (), tmp.transform.Find ("Texture").GetComponent<UITexture> ()));
+		record.transform.Find ("StatusLabel").GetComponent<UILabel> ().text = LanguageSetting.getString (getStatusKey (duck));
+		StartCoroutine (LoadWWWUtility.loadImg ("duck/" + duckCurr.getCurSkin (), record.transform.Find ("Texture").GetComponent<UITexture> ()));
 
 		EventDelegate eve = new EventDelegate (gfc.mpuba, "IncubateSelectDuckPanelDuckSeletedBtnClick");
-		// The row itself is the click parameter; its name "seed_N" carries the duck index.
-		eve.parameters [0].obj = tmp;
-		tmp.GetComponent<UIButton> ().onClick.Add (eve);
+		// The record itself is the click parameter; its name "seed_N" carries the duck index.
+		eve.parameters [0].obj = record;
+		record.GetComponent<UIButton> ().onClick.Add (eve);
 	}
 
 	// Same order as the checks in vaildateSelectDuckStatus.

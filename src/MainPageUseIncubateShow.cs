@@ -44,11 +44,11 @@ public class MainPageUseIncubateShow : MonoBehaviour {
 		}
 	}
 
-	void applyDataToRecord(int count, GameObject tmp){
-		tmp.transform.Find ("Label").GetComponent<UILabel> ().text = FieldNames [count];
+	void applyDataToRecord(int index, GameObject record){
+		record.transform.Find ("Label").GetComponent<UILabel> ().text = FieldNames [index];
 		EventDelegate eve = new EventDelegate (gfc.mpuba, "OtherIncubatePanelRecordBtnClick");
-		eve.parameters [0].obj = tmp;
-		tmp.GetComponent<UIButton> ().onClick.Add (eve);
+		eve.parameters [0].obj = record;
+		record.GetComponent<UIButton> ().onClick.Add (eve);
 	}
 
 	public IEnumerator delRecord(){

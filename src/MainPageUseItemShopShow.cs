@@ -51,14 +51,14 @@ public class MainPageUseItemShopShow : MonoBehaviour {
     {
         // Only the first RecordCountOnThisPage slots are filled and shown; the rest stay hidden
         // from delRecord.
-        Dictionary<string, int> tmpRnR = PageUtility.pageRecordHandle(gfc.class_shoprl.getRecordList(page).getRecordListLength(), AvailableRecordQuan, page);
-        for (int schl = 0; schl < tmpRnR["RecordCountOnThisPage"]; schl++)
+        Dictionary<string, int> pageInfo = PageUtility.pageRecordHandle(gfc.class_shoprl.getRecordList(page).getRecordListLength(), AvailableRecordQuan, page);
+        for (int slot = 0; slot < pageInfo["RecordCountOnThisPage"]; slot++)
         {
-            Transform myRecord = targetPanel.transform.Find("Scroll View/Grid/RecordSprite_" + schl);
-            myRecord.Find("DescLabel").GetComponent<UILabel>().text = this.gfc.class_shoprl.getRecordList(page).getRecordList(schl).getDesc();
-            myRecord.Find("Label").GetComponent<UILabel>().text = this.gfc.class_shoprl.getRecordList(page).getRecordList(schl).getName();
-            myRecord.Find("CostLabel").GetComponent<UILabel>().text = LanguageSetting.getString("DUCK_MONEY_UNIT") + this.gfc.class_shoprl.getRecordList(page).getRecordList(schl).getCost();
-            StartCoroutine(LoadWWWUtility.loadImg("icon_item/" + this.gfc.class_shoprl.getRecordList(page).getRecordList(schl).getId(), myRecord.Find("Texture").GetComponent<UITexture>()));
+            Transform myRecord = targetPanel.transform.Find("Scroll View/Grid/RecordSprite_" + slot);
+            myRecord.Find("DescLabel").GetComponent<UILabel>().text = this.gfc.class_shoprl.getRecordList(page).getRecordList(slot).getDesc();
+            myRecord.Find("Label").GetComponent<UILabel>().text = this.gfc.class_shoprl.getRecordList(page).getRecordList(slot).getName();
+            myRecord.Find("CostLabel").GetComponent<UILabel>().text = LanguageSetting.getString("DUCK_MONEY_UNIT") + this.gfc.class_shoprl.getRecordList(page).getRecordList(slot).getCost();
+            StartCoroutine(LoadWWWUtility.loadImg("icon_item/" + this.gfc.class_shoprl.getRecordList(page).getRecordList(slot).getId(), myRecord.Find("Texture").GetComponent<UITexture>()));
             myRecord.gameObject.SetActive(true);
         }
     }

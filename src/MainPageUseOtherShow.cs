@@ -88,25 +88,25 @@ public class MainPageUseOtherShow : MonoBehaviour {
 		gfc.phm.gotoPage (PageState.PAGE_OTHER_SYSTEM, true);
 	}
 
-	private void applyDataToRecord (int count, GameObject tmp)
+	private void applyDataToRecord (int index, GameObject record)
 	{
 		// The sound entry is matched by its localized text, not by position, so it can show its
 		// current on/off state.
-		if (FieldNames [count].Equals (LanguageSetting.getString ("main_page_other_page_btn_sound"))) {
+		if (FieldNames [index].Equals (LanguageSetting.getString ("main_page_other_page_btn_sound"))) {
 			textChangeWhenSoundSettingChange (
-				tmp,
+				record,
 				LanguageSetting.getString ("main_page_other_page_btn_sound"),
 				SoundSetting.getSEEnable ()
 			);
 		} else {
-			tmp.transform.Find ("Label").GetComponent<UILabel> ().text = FieldNames [count];
+			record.transform.Find ("Label").GetComponent<UILabel> ().text = FieldNames [index];
 		}
 
 		// Each button passes itself as the click parameter so the handler can tell which record
 		// was pressed.
 		EventDelegate eventTarget = new EventDelegate (gfc.mpuba, "OtherSystemPanelRecordBtnClick");
-		eventTarget.parameters [0].obj = tmp;
-		tmp.GetComponent<UIButton> ().onClick.Add (eventTarget);
+		eventTarget.parameters [0].obj = record;
+		record.GetComponent<UIButton> ().onClick.Add (eventTarget);
 	}
 
 	public IEnumerator delRecord ()
@@ -122,13 +122,13 @@ public class MainPageUseOtherShow : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// count is the record's position in FieldNames; both branches map positions the same way and
+	/// index is the record's position in FieldNames; both branches map positions the same way and
 	/// values outside 0-5 do nothing.
 	/// </summary>
-	public void applyActionToBtn (GameObject tmp, int count)
+	public void applyActionToBtn (GameObject record, int index)
 	{
 		if (!Master.IS_CN_VERSION) {
-			switch (count) {
+			switch (index) {
 			case 0:
 				requestNotice ();
 				break;
@@ -136,7 +136,7 @@ public class MainPageUseOtherShow : MonoBehaviour {
 				requestInfo ();
 				break;
 			case 2:
-				requestSound (tmp);
+				requestSound (record);
 				break;
 			case 3:
 				requestAccept ();
@@ -149,7 +149,7 @@ public class MainPageUseOtherShow : MonoBehaviour {
 				break;
 			}
 		} else {
-			switch (count) {
+			switch (index) {
 			case 0:
 				requestNotice ();
 				break;
@@ -157,7 +157,7 @@ public class MainPageUseOtherShow : MonoBehaviour {
 				requestInfo ();
 				break;
 			case 2:
-				requestSound (tmp);
+				requestSound (record);
 				break;
 			case 3:
 				requestAccept ();
@@ -172,10 +172,10 @@ public class MainPageUseOtherShow : MonoBehaviour {
 		}
 	}
 
-	private void textChangeWhenSoundSettingChange (GameObject tmp, String text, bool compare)
+	private void textChangeWhenSoundSettingChange (GameObject record, String text, bool compare)
 	{
 		// Label reads like "Sound(On)" using the localized toggle words.
-		tmp.transform.Find ("Label").GetComponent<UILabel> ().text = text + "(" + (compare ? LanguageSetting.getString ("setting_sound_toggle_on"):LanguageSetting.getString ("setting_sound_toggle_off")) + ")";
+		record.transform.Find ("Label").GetComponent<UILabel> ().text = text + "(" + (compare ? LanguageSetting.getString ("setting_sound_toggle_on"):LanguageSetting.getString ("setting_sound_toggle_off")) + ")";
 	}
 
 	private void requestNotice ()
@@ -192,7 +192,7 @@ public class MainPageUseOtherShow : MonoBehaviour {
 		gfc.phm.gotoPage ((int)MainPageUseMainFlow.pageState.accept, true);
 	}
 
-	private void requestSound (GameObject tmp)
+	private void requestSound (GameObject record)
 	{
 		// Toggle is saved at once so it survives a restart, then the label and NGUI sound are
 		// updated to the new value.
@@ -200,7 +200,7 @@ public class MainPageUseOtherShow : MonoBehaviour {
 		Debug.Log ("[SE]" + SoundSetting.getSEEnable ());
 		SaveAndLoadUtility.SaveAll ();
 		textChangeWhenSoundSettingChange (
-			tmp,
+			record,
 			LanguageSetting.getString ("main_page_other_page_btn_sound"),
 			SoundSetting.getSEEnable ()
 		);

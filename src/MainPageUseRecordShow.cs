@@ -82,14 +82,14 @@ public class MainPageUseRecordShow : MonoBehaviour
 		gfc.phm.gotoPage (PageState.PAGE_OTHER_RECORD, true);
 	}
 
-	private void applyDataToRecord (int count, GameObject tmp)
+	private void applyDataToRecord (int index, GameObject record)
 	{
-		tmp.transform.Find ("Label").GetComponent<UILabel> ().text = FieldNames [count];
+		record.transform.Find ("Label").GetComponent<UILabel> ().text = FieldNames [index];
 		EventDelegate eventTarget = new EventDelegate (gfc.mpuba, "OtherRecordPanelRecordBtnClick");
-		eventTarget.parameters [0].obj = tmp;
+		eventTarget.parameters [0].obj = record;
 		// The button is passed as its own click parameter so the handler knows which record was
 		// hit.
-		tmp.GetComponent<UIButton> ().onClick.Add (eventTarget);
+		record.GetComponent<UIButton> ().onClick.Add (eventTarget);
 	}
 
 	public IEnumerator delRecord ()
@@ -102,10 +102,10 @@ public class MainPageUseRecordShow : MonoBehaviour
 		yield return null;
 	}
 
-	public void applyActionToBtn (GameObject tmp, int count)
+	public void applyActionToBtn (GameObject record, int index)
 	{
 		if (!Master.IS_CN_VERSION) {
-			switch (count) {
+			switch (index) {
 			case 0:
 				requestAtlas ();
 				break;
@@ -123,7 +123,7 @@ public class MainPageUseRecordShow : MonoBehaviour
 				break;
 			}
 		} else {
-			switch (count) {
+			switch (index) {
 			case 0:
 				requestAtlas ();
 				break;

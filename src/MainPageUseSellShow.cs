@@ -42,7 +42,7 @@ public class MainPageUseSellShow : MonoBehaviour {
 		gfc.setBlockPanel (true);
 		gfc.mpuanims.DuckSkin = gfc.class_duck.getDuckList (int.Parse (Spliter [1])).decideDisplayWhatInfo ().getCurSkin ();
 		gfc.mpuanims.DuckName = gfc.class_duck.getDuckList (int.Parse (Spliter [1])).decideDisplayWhatInfo ().getCurName ();
-		custom (int.Parse (Spliter [1]));
+		applyDuckInfo (int.Parse (Spliter [1]));
 		Selling = true;
 		DuckSold = false;
 		StopAI = false;
@@ -53,7 +53,7 @@ public class MainPageUseSellShow : MonoBehaviour {
 		sellMoney = "0";
 	}
 	
-	private void custom (int index)
+	private void applyDuckInfo (int index)
 	{
 		targetPanel.transform.Find ("FadeUsePanel/NameLabel").GetComponent<UILabel> ().text = LanguageSetting.getString ("main_page_ask_sell_panel_desc_text");
 		DuckCurrStatus dcs = gfc.class_duck.getDuckList (index).decideDisplayWhatInfo ();

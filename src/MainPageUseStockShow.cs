@@ -51,7 +51,7 @@ public class MainPageUseStockShow : MonoBehaviour {
 		StartCoroutine (delRecord());
 		
 		// RecordGenerator calls applyDataToRecord once per row, so the row count must stay equal
-		// to FieldNames.Length or FieldNames[count] goes out of range.
+		// to FieldNames.Length or FieldNames[index] goes out of range.
 		if (FieldNames.Length > 0) {
 			StartCoroutine (gfc.phm.RecordGenerator (recordSeed, targetPanel, ScrollViewOriginalPos, FieldNames.Length, applyDataToRecord, true, fadeAvailableQuan, "bottom", recordSeedHeight, false, true, 1, 200));
 		}
@@ -60,13 +60,13 @@ public class MainPageUseStockShow : MonoBehaviour {
 		gfc.phm.gotoPage(PageState.PAGE_STOCK, true);
 	}
 
-	void applyDataToRecord(int count, GameObject tmp){
-		tmp.transform.Find("Label").GetComponent<UILabel>().text = FieldNames[count];
+	void applyDataToRecord(int index, GameObject record){
+		record.transform.Find("Label").GetComponent<UILabel>().text = FieldNames[index];
 		EventDelegate eve = new EventDelegate (gfc.mpuba, "OtherStockPanelRecordBtnClick");
-		// Passes the row itself to the click handler so the shared handler can tell which row was
+		// Passes the record itself to the click handler so the shared handler can tell which record was
 		// tapped.
-		eve.parameters[0].obj = tmp;
-		tmp.GetComponent<UIButton>().onClick.Add(eve);
+		eve.parameters[0].obj = record;
+		record.GetComponent<UIButton>().onClick.Add(eve);
 	}
 
 	public IEnumerator delRecord(){
@@ -79,9 +79,9 @@ public class MainPageUseStockShow : MonoBehaviour {
 		yield return null;
 	}
 
-	public void applyActionToBtn(GameObject tmp, int count){
+	public void applyActionToBtn(GameObject record, int index){
 		if (Master.IS_CN_VERSION) {
-			switch (count) {
+			switch (index) {
 			case 0:
 				requestBuyDuck ();
 				break;
@@ -94,7 +94,7 @@ public class MainPageUseStockShow : MonoBehaviour {
 			case 3:
 				requestIncubate ();
 				break;
-			// Index 4 and anything above have no row and do nothing.
+			// Index 4 and anything above have no record and do nothing.
 			case 4:
 				break;
 			default:
@@ -102,7 +102,7 @@ public class MainPageUseStockShow : MonoBehaviour {
 			}
 		}
 		else {
-			switch (count) {
+			switch (index) {
 			case 0:
 				requestBuyDuck ();
 				break;

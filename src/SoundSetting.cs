@@ -9,10 +9,10 @@ public static class SoundSetting
     public static AudioSource bgm;
 	
 	public static void getSoundSetting() {
-		string tmp = SaveAndLoadUtility.Load();
-        if (tmp != null)
+		string savedData = SaveAndLoadUtility.Load();
+        if (savedData != null)
 		{
-            string sub = SplitUtility.GetStringFrom(tmp.Trim(), "data");
+            string sub = SplitUtility.GetStringFrom(savedData.Trim(), "data");
             string[] soundTypeList = SplitUtility.GetStringListFrom(sub, "se");
             BGMEnable = StringUtility.StringToBool(soundTypeList[0]);
             SEEnable = StringUtility.StringToBool(soundTypeList[1]);

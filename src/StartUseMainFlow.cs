@@ -8,12 +8,12 @@ public class StartUseMainFlow : MonoBehaviour {
 	/// immediately.
 	/// </summary>
 	int RELEASE_CLICK_AT = 20;
-	int curFPS;
+	int fixedStepCount;
 	public SdkMaster sdkm;
 	// Use this for initialization
 	void Start () {
 		initFunction();
-		curFPS = 0;
+		fixedStepCount = 0;
 	}
 
 	void initFunction(){
@@ -30,7 +30,7 @@ public class StartUseMainFlow : MonoBehaviour {
 		checkSkip();
 	}
 	void autoClickInEditor(){
-		if (curFPS > RELEASE_CLICK_AT) {
+		if (fixedStepCount > RELEASE_CLICK_AT) {
 			GoToNextPage();
 		}
 
@@ -40,8 +40,8 @@ public class StartUseMainFlow : MonoBehaviour {
 	/// timestep; step 250 leaves the scene if nobody taps.
 	/// </summary>
 	void playLogoAnimation(){
-		curFPS++;
-		switch(curFPS){
+		fixedStepCount++;
+		switch(fixedStepCount){
 		case 1:
 			playSE(SELogo1);
 			break;
@@ -77,7 +77,7 @@ public class StartUseMainFlow : MonoBehaviour {
 		targetSE.Play ();
 	}
 	void checkSkip(){
-		if (curFPS > RELEASE_CLICK_AT) {
+		if (fixedStepCount > RELEASE_CLICK_AT) {
 			PhoneInput();
 		}
 	}
