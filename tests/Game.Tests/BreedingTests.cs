@@ -1,4 +1,4 @@
-// Breeding (M19-M23): two players, one after the other on one server stand-in, each with its own save folder.
+// Breeding: two players, one after the other on one server stand-in, each with its own save folder.
 using System;
 using System.IO;
 using UnityEngine;

@@ -1,4 +1,4 @@
-// Duck detail (M10) and the tutorials (M38), through the host's farm scene and the server stand-in.
+// Duck detail and the tutorials, through the host's farm scene and the server stand-in.
 using System;
 using UnityEngine;
 using Xunit;

@@ -1,5 +1,5 @@
-// The farm scene's egg jobs (jobs.md §1.3: M24-M27) and the egg item checks. The egg is one the
-// server keeps for the player, as after breeding with another player (M19-M23).
+// The farm scene's egg jobs and the egg item checks. The egg is one the
+// server keeps for the player, as after breeding with another player.
 using System;
 using System.Linq;
 using UnityEngine;

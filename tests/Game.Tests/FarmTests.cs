@@ -1,4 +1,4 @@
-// The farm scene's core jobs (jobs.md §1.3: M1-M4, M8, M9, M11-M15) run from the start command
+// The farm scene's core jobs run from the start command
 // against the server stand-in, and the rules they rest on. The egg jobs are in FarmEggTests.cs.
 using System;
 using System.Collections;

@@ -1,4 +1,4 @@
-// The farm's menus (jobs.md §1.3, M5-M7, M16-M18, M28-M37): the top bar's three lists and what each
+// The farm's menus: the top bar's three lists and what each
 // row opens, run as a new player through the host's farm scene and the server stand-in.
 using System.Linq;
 using UnityEngine;
@@ -36,7 +36,7 @@ public class MenuTests : FarmTest
 	/// <summary>A label's text with its NGUI colour codes.</summary>
 	protected static string Raw(GameObject panel, string path) { return panel.transform.Find(path).GetComponent<UILabel>().text; }
 
-	/// <summary>Sells the farm's duck Duck_0 to the UFO (the farm's M15), back on the main page.</summary>
+	/// <summary>Sells the farm's duck Duck_0 to the UFO, back on the main page.</summary>
 	protected void SellDuck()
 	{
 		Act("drag Duck_0 MainPanel/SellBoard/Grid", "wait 1", "click DuckAskSellConfirmBtnClick");
@@ -45,7 +45,7 @@ public class MenuTests : FarmTest
 		Assert.Equal(PageState.PAGE_MAIN, Phm.pageState);
 	}
 
-	// ---- M5, M6, M7: the top bar's lists ----
+	// ---- the top bar's lists ----
 
 	[Fact]
 	public void ShopMenuRowsEachOpenTheirPageAndComeBack()
@@ -86,7 +86,7 @@ public class MenuTests : FarmTest
 		Act("click OtherPanelRecordBackBtnClick", "wait 0.5");
 		Assert.Equal(PageState.PAGE_OTHER_RECORD, Phm.pageState);
 
-		// M30 with no sales: an alert, and the page stays.
+		// With no sales: an alert, and the page stays.
 		Act("click OtherRecordPanelRecordBtnClick Record_1");
 		Assert.Equal("您暫時沒有出貨歷史", AlertText());
 		Assert.Equal(PageState.PAGE_OTHER_RECORD, Phm.pageState);
@@ -119,7 +119,7 @@ public class MenuTests : FarmTest
 		Act("click NoticePanelCloseBtnClick", "wait 0.5");
 		Assert.Equal(PageState.PAGE_OTHER_SYSTEM, Phm.pageState);
 
-		// M35: the terms, left through the top bar.
+		// The terms, left through the top bar.
 		Act("click OtherSystemPanelRecordBtnClick Record_3", "wait 0.5");
 		Assert.Equal(3, Phm.pageState);
 		Assert.True(M.AcceptPanel.activeSelf);
@@ -129,7 +129,7 @@ public class MenuTests : FarmTest
 		Assert.Equal(6, Rows().Length);
 	}
 
-	// ---- M16, M17, M18: the shop ----
+	// ---- the shop ----
 
 	[Fact]
 	public void DrawingADucklingTakesItsCostShowsItsStarsAndPutsItOnTheFarmUntilMoneyOrSpaceRunsOut()
@@ -248,7 +248,7 @@ public class MenuTests : FarmTest
 		Assert.Equal(PageState.PAGE_PURCHASE, Phm.pageState);
 	}
 
-	// ---- M28-M37: the records and the other menu's pages ----
+	// ---- the records and the other menu's pages ----
 
 	[Fact]
 	public void AtlasCountsTwoSalesOfOneKindOnceEachShowsTheDetailsAndTurnsPages()
@@ -266,7 +266,7 @@ public class MenuTests : FarmTest
 		Assert.Equal(1, M.AtlasPanel.transform.Find("BgSprite/Button_0").GetComponent<UIButton>().onClick.Count);
 		Assert.Empty(M.AtlasPanel.transform.Find("BgSprite/Button_1").GetComponent<UIButton>().onClick);
 
-		// M29: the sold duck's entry.
+		// The sold duck's entry.
 		Act("click AtlasClickShowDetail 0", "wait 1");
 		Assert.True(M.DuckDetailPanel.activeSelf);
 		Assert.Equal("普通鴨", Text(M.DuckDetailPanel, "FadeUsePanel/NameLabel"));
