@@ -103,7 +103,7 @@ public class MainPageUseBaseDataShow : MonoBehaviour {
 	private void FeedPanel() {
 		// The food board has eight fixed slots, so any other record count shows an alert and loads
 		// no icons at all.
-		if (gfc.class_fdl.getRecordListLength () != 8) {
+		if (gfc.class_fdl.getRecordListLength () != DataMaster.FOOD_TOTAL_TYPE_COUNT) {
 			gfc.phm.showPanel (true, false, false, false, LanguageSetting.getString ("main_page_feed_board_not_enough_food_info_alert_text"));
 		} else {
 			for (int i = 0; i < gfc.class_fdl.getRecordListLength (); i++) {
