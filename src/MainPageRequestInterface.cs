@@ -229,7 +229,10 @@ public class MainPageRequestInterface : MonoBehaviour
                 if (srs.Length > 0)
                 {
                     gfc.class_srl.clearRecordList();
-                    for (int i = 0; i < DataMaster.DuckBasicDetail.getBasicDataListLength(); i++) { DataMaster.DuckBasicDetail.getBasicDataList(i).resetDuckAtlas(); }
+                    for (int i = 0; i < DataMaster.DuckBasicDetail.getBasicDataListLength(); i++)
+                    {
+                        DataMaster.DuckBasicDetail.getBasicDataList(i).resetDuckAtlas();
+                    }
                     for (int k = 0; k < srs.Length; k++)
                     {
                         string[] spawn = SplitUtility.GetStringListFrom(srs[k], "sr");

@@ -1,5 +1,5 @@
-// The farm scene's egg jobs and the egg item checks. The egg is one the
-// server keeps for the player, as after breeding with another player.
+// The farm scene's egg jobs and the egg item checks. The egg is one the server keeps for the
+// player, as after breeding with another player.
 using System;
 using System.Linq;
 using UnityEngine;

@@ -1,5 +1,5 @@
-// The farm scene's core jobs run from the start command
-// against the server stand-in, and the rules they rest on. The egg jobs are in FarmEggTests.cs.
+// The farm scene's core jobs run from the start command against the server stand-in, and the
+// rules they rest on. The egg jobs are in FarmEggTests.cs.
 using System;
 using System.Collections;
 using System.IO;

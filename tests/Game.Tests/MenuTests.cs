@@ -1,5 +1,5 @@
-// The farm's menus: the top bar's three lists and what each
-// row opens, run as a new player through the host's farm scene and the server stand-in.
+// The farm's menus: the top bar's three lists and what each row opens, run as a new player
+// through the host's farm scene and the server stand-in.
 using System.Linq;
 using UnityEngine;
 using Xunit;
